@@ -1,0 +1,415 @@
+using System.IO.Ports;
+using System.Windows.Forms;
+using System.Xml.XPath;
+using System.Runtime.InteropServices;
+using Microsoft.VisualBasic;
+
+using Mb86H55rebDll;
+
+namespace obralio
+{
+    public partial class frmMain : Form
+    {
+        #region Dll import
+
+        [DllImport("ApCmn.dll")]
+        private static extern int ApCmnStrToUnsignedInt(string str);
+
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManGetVersion(ref int ot_ipVerYear, ref int ot_ipVerMonth, ref int ot_ipVerDay);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManInitialize();
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManUninitialize();
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManOpen(int in_iBusNo);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManClose(int in_iBusNo);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManCodecVideoSrcGet(int in_iBusNo, int in_iCodecNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManCodecVideoSrcSet(int in_iBusNo, int in_iCodecNo, int in_iValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManTXVideoSrcGet(int in_iBusNo, int in_iTXNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManTXVideoSrcSet(int in_iBusNo, int in_iTXNo, int in_iValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManCodecVideoResGet(int in_iBusNo, int in_iCodecNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManTXVideoResGet(int in_iBusNo, int in_iTXNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDMan8051Version(int in_iBusNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManCPLDVersion(int in_iBusNo, ref int ot_ipValue);
+        [DllImport("CPLDMan.dll", CharSet = CharSet.Ansi)]
+        public static extern CPLDManResult_T CPLDManFPGAVersion(int in_iBusNo, ref int ot_ipValue);
+
+        #endregion
+
+
+        //StreamRoute settings
+        private static Mb86H55reb.StreamRouteEnum[] StreamRouteEnmsFS = new Mb86H55reb.StreamRouteEnum[] { 
+      Mb86H55reb.StreamRouteEnum.TP0_PIC_TV_FROM_TP1_ts_from_tp0_pic_tv0_to_encoder,
+      Mb86H55reb.StreamRouteEnum.TP1_PIC_TV_FROM_SDI_TP3_to_encoder,
+      Mb86H55reb.StreamRouteEnum.TP2_PIC_TV_FROM_CC_to_encoder,
+      Mb86H55reb.StreamRouteEnum.TP3_PIC_TV_FROM_SDI_TP1_to_encoder 
+   }; //FSデフォルト：0
+        private static string[] StreamRouteH264StrFS = new string[] { "TP0_PIC_TV", "TP1_PIC_TV", "TP2_PIC_TV", "TP3_PIC_TV" };
+
+        //H56 投入/播出映像フォーマット設定
+        private static string[] NorbetraH264VideoFormatEncStrH56 = new string[] {
+                                   "480i 720x480i, 2:2",
+                                   "576i 720x576i 1:1",
+                                   "480p 720x480p, 1:1",
+                                   "576p 720x576p 1:1",
+                                   "720p 1280x720p 1:1",
+                                   "1080i 1920x1080i 1:1",
+                                   "1080i 1920x1080i 3:2",
+                                   "1080i 1920x1080i 4:4",
+                                   "1080p 1920x1080p 1:1"
+                                 };
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnmsH56 = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_4_4,             
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1
+                                 };
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnmsH56 = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME
+                                 };
+
+        private static string[] NorbetraH264VideoFormatEncStr = new string[] {
+                                   "480i 720x480i, 1:1",
+                                   "576i 720x576i 1:1",
+                                   "480p 720x480p, 1:1",
+                                   "576p 720x576p 1:1",
+                                   "720p 1280x720p 1:1",
+                                   "1080i 1920x1080i 1:1",
+                                   "1080i 1920x1080i 3:2",
+                                   "1080i 1920x1080i 4:4",
+                                   "1080p 1920x1080p 1:1"
+                                 };
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnms = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_4_4,             
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1
+                                 };
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnms = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME
+                                 };
+
+        private static string[] DecH264VideoFormatStrH56 = new string[] {
+                                   "480i  720x480i,  2:2",
+                                   "576i 720x576i 1:1",
+                                   "480p 720x480p 1:1",
+                                   "576p 720x576p 1:1",
+                                   "720p 1280x720p 1:1",
+                                   "1080i 1920x1080i 1:1",
+                                   "Unsupported Format",
+                                   "Unsupported Format",
+                                   "1080p 1920x1080p 1:1",
+                                   "480p 720x480p, 1:1",
+                                   "1080i 1920x1080i 1:2",
+                                   "720p 1280x720p 1:2",
+                                   "1080p 1920x1080p 1:2"
+
+                                 };
+
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnmsH56 = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1,Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_2,Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_2,Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_2
+                                 };
+
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnmsH56 = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_UNUSED, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_UNUSED, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD,Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD,Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD
+                                 };
+
+        private static string[] DecH264VideoFormatStr = new string[] {
+                                   "480i  720x480i,  1:1",
+                                   "576i 720x576i 1:1",
+                                   "480p 720x480p 1:1",
+                                   "576p 720x576p 1:1",
+                                   "720p 1280x720p 1:1",
+                                   "1080i 1920x1080i 1:1",
+                                   "721i 720x480i 3:2",
+                                   "722i 720x480i 4:4",
+                                   "1080p 1920x1080p 1:1",
+                                   "722p 720x480p, 1:1"
+                                 };
+
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnms = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_4_4, 
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1
+                                 };
+
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnms = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME
+                                 };
+
+        //エンコード, デコード想定レート設定
+        private static string[] VideoRateCtrlStr = new string[] { "CBR", "VBR" };
+
+        //AudioFormat
+        private struct DataSrcAndVal
+        {
+            public string DataSrcStr;
+            public int DataVal;
+
+            public DataSrcAndVal(string dataSrcStr, int dataVal)
+            {
+                DataSrcStr = dataSrcStr;
+                DataVal = dataVal;
+            }
+        }
+
+        //AudioFormat
+        private static DataSrcAndVal[] AudioFormatH264s = new DataSrcAndVal[] {   //formatIsMpeg1Audio_partH264
+            new DataSrcAndVal("MPEG1 Layer2 48kHz",2),
+            new DataSrcAndVal("MPEG1 Layer2 44.1kHz",3),
+         };
+        //オーディオ固定ビットレート
+        //PCM用
+        //PCMの扱い方　標準サンプラー１６ビットに固定して　配置 1（　2、3、4 <-44.1, 48, 32kHz PCM 廃止ver02.9.0）
+        private static string[] AudioBitrateLpcmStr = new string[] { "512kbps", "768kbps", "1152kbps", "1536kbps", "2304kbps", "3072kbps" };
+        //MPEG1 L2用
+        private static string[] AudioBitrateMpeg1L2Str = new string[] { "32kbps", "48kbps", "56kbps",
+                                      "64kbps", "80kbps", "96kbps", "112kbps", "128kbps", "160kbps", 
+                                      "192kbps", "224kbps", "256kbps", "320kbps", "384kbps", "Free-bitrate"
+                                 };
+        //AC-3用
+        private static string[] AudioBitrateAc3Str = new string[] { "32kbps", "40kbps", "48kbps",
+                                      "56kbps", "64kbps", "80kbps", "96kbps", "112kbps", "128kbps", 
+                                      "160kbps", "192kbps", "224kbps", "256kbps", "320kbps",
+                                      "384kbps", "448kbps", "512kbps", "576kbps", "640kbps"
+                                 };
+
+        //TSパケットフォーマット
+        private static string[] TsPacketFromatH264Str = new string[] { "188", "192", "204", "Native" };
+
+        //エラー用メッセージ
+        private static string NORBETRA_INPUTERR_INVALID_VALUE = "{0}: Please designate a valid value.";
+        private static string NORBETRA_INPUTERR_TOO_LARGE_VALUE = "{0}: Please designate a smaller value.";
+        private static string NORBETRA_INPUTERR_INDISPENSABLE = "{0}: Must designate an indispensable input.";
+
+
+        private System.Windows.Forms.CheckBox tglEncode;
+        private System.Windows.Forms.CheckBox tglDecode;
+        private System.Windows.Forms.OpenFileDialog openFileDialogH264;
+        private System.Windows.Forms.CheckBox tglAudio;
+        private System.Windows.Forms.Button btnFrameAdvance;
+
+        //enm
+        private enum ReservedChangeFlagEnm
+        {
+            On, Off
+        } ;
+
+        public struct CPLDManResult_T
+        {
+            public int m_iResult;
+            public int m_iError;
+        }
+
+
+
+        /// <summary>
+        /// 画面モード区分
+        /// </summary>
+        private enum ScreenMode : int
+        {
+            /// <summary>起動画面</summary>
+            StartScr,
+            /// <summary>入力条件選択画面</summary>
+            SelectRoteScr,
+            /// <summary>動作条件選択画面</summary>
+            InitScr,
+            /// <summary>動作画面</summary>
+            OpeScr
+        }
+
+        private frmMain.ScreenMode currentScreenMode;
+
+        private System.Windows.Forms.OpenFileDialog openFileDialogMpeg2;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemFile;
+        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemExit;
+        private System.Windows.Forms.ToolStripMenuItem saveLogToolStripMenuItem;
+        private System.Windows.Forms.TrackBar sldSpeed;
+        private System.Windows.Forms.CheckBox tglPause;
+        private System.Windows.Forms.GroupBox pnlSpeed;
+        private System.Windows.Forms.Label lblSpeed;
+        private System.Windows.Forms.ToolStripMenuItem parameterCanChangeToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem pCISlotToolStripMenuItem;
+        private System.Windows.Forms.MenuStrip menu;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripMenuItem pCISlotSToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem fileFToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem openSettingsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveSettingsSToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exitXToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem toolTToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem parameterCanChangePToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveLogLToolStripMenuItem;
+        private System.Windows.Forms.ToolStripComboBox cmbBoardSelection;        
+        private System.Windows.Forms.RichTextBox rtxtMsgArea;
+
+        /// <summary>イベントハンドラクラス</summary>
+        private Mb86H55rebEventHandler d;
+        private System.Windows.Forms.StatusStrip statusStrip;
+        private System.Windows.Forms.Panel pnlOperation;
+
+        private System.Windows.Forms.SaveFileDialog saveFileDialogH264;
+
+        /// <summary>IPストリーム/制御情報ファイル　オープンダイアログ</summary>
+        private System.Windows.Forms.OpenFileDialog openFileDialogSetting;
+        private System.Windows.Forms.SaveFileDialog saveFileDialogSetting;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
+        private System.Windows.Forms.ToolStripMenuItem recentFileRToolStripMenuItem;
+        private ToolStripMenuItem showRecentLogsToolStripMenuItem;
+        private ToolStripMenuItem rebootFirmToolStripMenuItem;
+        private ToolStripMenuItem openCommandDialogCToolStripMenuItem;
+        private ToolStripSeparator toolStripSeparator6;
+        private ToolStripSeparator toolStripSeparator4;
+        private ToolStripSeparator toolStripSeparator5;
+        private ToolStripMenuItem newSettingsToolStripMenuItem;
+
+        private System.Windows.Forms.TabControl tabSettings;
+        private System.Windows.Forms.TabPage tabPageEnc;
+        private System.Windows.Forms.GroupBox groupBox6;
+        private System.Windows.Forms.ComboBox cmbEncOutputTsPacketFormat;
+        private System.Windows.Forms.GroupBox groupBox13;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.ComboBox cmbEncOutputAudioFormat;
+        private System.Windows.Forms.Panel pnlEncOutputAudioBitrateCmb;
+        private System.Windows.Forms.ComboBox cmbEncOutputAudioBitrate;
+        private System.Windows.Forms.Label label23;
+        private System.Windows.Forms.Panel pnlEncOutputAudioBitrateTxtVbr;
+        private System.Windows.Forms.TextBox txtEncOutputAudioBitrateAverage;
+        private System.Windows.Forms.Label label47;
+        private System.Windows.Forms.TextBox txtEncOutputAudioBitratePeak;
+        private System.Windows.Forms.Label label48;
+        private System.Windows.Forms.GroupBox groupBox12;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.ComboBox cmbEncOutputVideoRateCtrl;
+        private System.Windows.Forms.Panel pnlEncOutputVideoCbr;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.TextBox txtEncOutputVideoBitrateCbr;
+        private System.Windows.Forms.Panel pnlEncOutputVideoVbr;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.TextBox txtEncOutputVideoBitrateAverage;
+        private System.Windows.Forms.Label lbl;
+        private System.Windows.Forms.TextBox txtEncOutputVideoBitratePeak;
+        private System.Windows.Forms.Label label56;
+        private System.Windows.Forms.GroupBox groupBox7;
+        private System.Windows.Forms.TextBox txtEncOutputPidPcr;
+        private System.Windows.Forms.TextBox txtEncOutputPidSit;
+        private System.Windows.Forms.TextBox txtEncOutputPidPmt;
+        private System.Windows.Forms.TextBox txtEncOutputPidAudio;
+        private System.Windows.Forms.TextBox txtEncOutputPidVideo;
+        private System.Windows.Forms.Label label25;
+        private System.Windows.Forms.Label label36;
+        private System.Windows.Forms.Label label37;
+        private System.Windows.Forms.Label label38;
+        private System.Windows.Forms.Label label39;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.TextBox txtEncOutputSystemBitrate;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.ComboBox cmbEncOutputRoute;
+        private System.Windows.Forms.Button btnEncOutputRef;
+        private System.Windows.Forms.TextBox txtEncOutputFile;
+        private System.Windows.Forms.GroupBox groupBox5;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.ComboBox cmbEncInputVideoFormat;
+        private System.Windows.Forms.TabPage tabPageDec;
+        private System.Windows.Forms.GroupBox groupBox8;
+        private System.Windows.Forms.ComboBox cmbDecInputTsPacketFormat;
+        private System.Windows.Forms.Label label57;
+        private System.Windows.Forms.GroupBox groupBox10;
+        private System.Windows.Forms.TextBox txtDecInputPcr;
+        private System.Windows.Forms.TextBox txtDecInputSit;
+        private System.Windows.Forms.TextBox txtDecInputPidPmt;
+        private System.Windows.Forms.TextBox txtDecInputPidAudio;
+        private System.Windows.Forms.TextBox txtDecInputPidVideo;
+        private System.Windows.Forms.Label label40;
+        private System.Windows.Forms.Label label41;
+        private System.Windows.Forms.Label label42;
+        private System.Windows.Forms.Label label43;
+        private System.Windows.Forms.Label label44;
+        private System.Windows.Forms.Button btnDecInputRef;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.ComboBox cmbDecInputRoute;
+        private System.Windows.Forms.TextBox txtDecInputFile;
+        private System.Windows.Forms.ComboBox cmbDecInputAudioFormat;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.ComboBox cmbDecInputVideoFormat;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.GroupBox pnlDecStart;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.TrackBar sldDecStart;
+        private System.Windows.Forms.GroupBox pnlFirmFile;
+        private System.Windows.Forms.Label lblFirmVersion;
+        private System.Windows.Forms.Button btnFirmFileRef;
+        private System.Windows.Forms.TextBox txtFirmFile;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.OpenFileDialog openFileDialogFirm;
+        private System.Windows.Forms.TextBox txtEncInputRoute;
+        private System.Windows.Forms.TextBox txtEncTsFormat;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.TextBox txtDecTsFormat;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.Label LblVersion8051;
+        private System.Windows.Forms.Label LblVersionCPLD;
+        private System.Windows.Forms.Label LblVersionFPGA;
+        private System.Windows.Forms.ComboBox CmbBoxCBR;
+        private System.Windows.Forms.ComboBox CmbBoxVBRAvg;
+        private System.Windows.Forms.ComboBox CmbBoxVBRPeak;
+
+        /// <summary>
+        /// 破棄するリソースがある場合 true、それ以外は false。
+        /// </summary>
+        /// <param name="disposing"></param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+    }
+}
