@@ -73,7 +73,7 @@ namespace obralio
 						serializer = new XmlSerializer(typeof(Mb86H55rebDll.Mb86H55reb));
 						mb86h55reb = (Mb86H55rebDll.Mb86H55reb)serializer.Deserialize(xmlread);
 						mb86h55reb.SetChipNo(miChipNo);
-						mb86h55reb.operationMode = Mb86H55rebDll.Mb86H55reb.NORBETRAFuncModeEnum.NORBETRA_PLAYER;
+						mb86h55reb.operationMode = Mb86H55rebDll.Mb86H55reb.NORBETRAFuncModeEnum.NORBETRAEnmFuncModeDec;
 						mb86h55reb.CommitProperty();
 						mb86h55reb.ProductVersion = Application.ProductVersion;
 						mb86h55reb.h264FileName = "h264(" + miChipNo.ToString() + ").mpg";
@@ -118,7 +118,7 @@ namespace obralio
 				openFileDialogSetting.FileName = "";
 				saveFileDialogSetting.FileName = "New setting";
 				SetTitle(saveFileDialogSetting.FileName);
-				ChangeCurrentDirectry(Application.StartupPath + @"\DefaultSetting.plyr");
+				ChangeCurrentDirectry(Path.Combine(Application.StartupPath, "DefaultSetting.plyr"));
 
 				originalWidth = this.Width;
 				originalHeight = this.Height;
@@ -130,7 +130,7 @@ namespace obralio
 				openFileDialogFirm.InitialDirectory = System.Environment.CurrentDirectory;
 				UpdateRecentFilesMenu();
 
-				this.Text = "Device " + miChipNo.ToString();
+				this.Text = "Device " + miChipNo.ToString() + ": " + this.Text;
 
 				var rtn = CPLDManResult_T.CPLD_RESULT_SUCCESS ;
 				rtn = CPLDMan8051Version(miBusNo,ref ver);
@@ -288,30 +288,30 @@ namespace obralio
 				mb86h55reb.h264VideoFrame = H264VideoFrameEncEnms[cmb.SelectedIndex];
 			}
 
-			if (mb86h55reb.profile == Mb86H55rebDll.Mb86H55reb.NORBETRAProfileEnum.BDPlayer)
+			if (mb86h55reb.profile == Mb86H55rebDll.Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD)
 			{
-				if (mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i30fpsFrame ||
-                    mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra720p60fpsFrame)
+				if (mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p ||
+                    mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i)
                 {//60fps
 					ShowMsgBox("BD does not support 60Hz.", MessageBoxButtons.OK);
-					mb86h55reb.h264VideoFormat = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraSimple;
-					mb86h55reb.h264VideoFrame = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra480i30fpsFrame;
+					mb86h55reb.h264VideoFormat = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080;
+					mb86h55reb.h264VideoFrame = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i;
 					SelectVideoFormatCombobox(cmbEncInputVideoFormat, (int)mb86h55reb.h264VideoFormat, (int)mb86h55reb.h264VideoFrame);
 				}
 			}
 
 			switch (mb86h55reb.h264VideoFormat)
 			{
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraSimple:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080:
 					CmbBoxCBR.Items.Clear();
 					CmbBoxVBRAvg.Items.Clear();
 					CmbBoxVBRPeak.Items.Clear();
 
 					switch (mb86h55reb.h264VideoFrame)
 					{
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i30fpsFrame:
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i25fpsFrame:
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i24fpsFilm:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p:
 							for (sel = 6000; sel <= 30000; sel += 2000)
 							{
 								CmbBoxCBR.Items.Add(sel);
@@ -319,9 +319,9 @@ namespace obralio
 								CmbBoxVBRPeak.Items.Add(sel);
 							}
 							break;
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra720p60fpsFrame:
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra480i30fpsFrame:
-						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra576i25fpsFrame:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i:
+						case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i:
 							for (sel = 6000; sel <= 24000; sel += 2000)
 							{
 								CmbBoxCBR.Items.Add(sel);
@@ -331,7 +331,7 @@ namespace obralio
 							break;
 					}
 					break;
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraBase:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080:
 					CmbBoxCBR.Items.Clear();
 					CmbBoxVBRAvg.Items.Clear();
 					CmbBoxVBRPeak.Items.Clear();
@@ -346,7 +346,7 @@ namespace obralio
 						CmbBoxVBRPeak.Items.Add(sel);
 					}
 					break;
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraMain480i:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720:
 					CmbBoxCBR.Items.Clear();
 					CmbBoxVBRAvg.Items.Clear();
 					CmbBoxVBRPeak.Items.Clear();
@@ -358,8 +358,8 @@ namespace obralio
                         CmbBoxVBRPeak.Items.Add(sel);
                     }
 					break;
-                case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraMain720p:
-                case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraMain1080i:
+                case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480:
+                case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x576:
 					CmbBoxCBR.Items.Clear();
 					CmbBoxVBRAvg.Items.Clear();
 					CmbBoxVBRPeak.Items.Clear();
@@ -407,12 +407,12 @@ namespace obralio
 			}
 			Mb86H55rebDll.Mb86H55reb.StreamRouteEnum[] strTagAry = (Mb86H55rebDll.Mb86H55reb.StreamRouteEnum[])cmbEncOutputRoute.Tag;
 
-			txtEncOutputFile.Visible = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			btnEncOutputRef.Visible = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			tglPause.Enabled = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			pnlDecStart.Enabled = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
+			txtEncOutputFile.Visible = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			btnEncOutputRef.Visible = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			tglPause.Enabled = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			pnlDecStart.Enabled = strTagAry[cmbEncOutputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
 			//ループバックまたは無しの場合はDecStartを0にしておく。
-            if (strTagAry[cmbEncOutputRoute.SelectedIndex] != Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE)
+            if (strTagAry[cmbEncOutputRoute.SelectedIndex] != Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile)
             {
 				sldDecStart.Value = 0;
 			}
@@ -441,27 +441,27 @@ namespace obralio
 				mb86h55reb.h264AudioFormat = (Mb86H55rebDll.Mb86H55reb.AudioFormatEnum)dsv.Vals[cmbEncOutputAudioFormat.SelectedIndex];
 				switch (mb86h55reb.h264AudioFormat)
 				{
-					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Mpeg1L2:
+					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2:
 						cmbEncOutputAudioBitrate.DataSource = AudioBitrateMpeg1L2Str;
-						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Mpeg1L2]);
+						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2]);
 						pnlEncOutputAudioBitrateCmb.Visible = true;
 						cmbEncOutputAudioBitrate.Visible = true;
 						pnlEncOutputAudioBitrateTxtVbr.Visible = false;
 						break;
-					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Ac3:
+					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3:
 						cmbEncOutputAudioBitrate.DataSource = AudioBitrateAc3Str;
-						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Ac3]);
+						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3]);
 						pnlEncOutputAudioBitrateCmb.Visible = true;
 						cmbEncOutputAudioBitrate.Visible = true;
 						pnlEncOutputAudioBitrateTxtVbr.Visible = false;
 						break;
-					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Aac:
+					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtAac:
 						pnlEncOutputAudioBitrateCmb.Visible = false;
 						pnlEncOutputAudioBitrateTxtVbr.Visible = true;
 						break;
-					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Lpcm:
+					case Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm:
 						cmbEncOutputAudioBitrate.DataSource = AudioBitrateLpcmStr;
-						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.Lpcm]);
+						SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)Mb86H55rebDll.Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm]);
 						pnlEncOutputAudioBitrateCmb.Visible = true;
 						cmbEncOutputAudioBitrate.Visible = true;
 						pnlEncOutputAudioBitrateTxtVbr.Visible = false;
@@ -551,12 +551,12 @@ namespace obralio
 			}
 			Mb86H55rebDll.Mb86H55reb.StreamRouteEnum[] strTagAry = (Mb86H55rebDll.Mb86H55reb.StreamRouteEnum[])cmbDecInputRoute.Tag;
 
-			txtDecInputFile.Visible = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			btnDecInputRef.Visible = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			tglPause.Enabled = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
-			pnlDecStart.Enabled = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE;
+			txtDecInputFile.Visible = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			btnDecInputRef.Visible = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			tglPause.Enabled = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
+			pnlDecStart.Enabled = strTagAry[cmbDecInputRoute.SelectedIndex] == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
 			//ループバックまたは無しの場合はDecStartを0にしておく。
-            if (strTagAry[cmbDecInputRoute.SelectedIndex] != Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE)
+            if (strTagAry[cmbDecInputRoute.SelectedIndex] != Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile)
             {
 				sldDecStart.Value = 0;
 			}
@@ -608,14 +608,14 @@ namespace obralio
 				mb86h55reb.h264VideoFrame = H264VideoFrameDecEnms[cmbDecInputVideoFormat.SelectedIndex];
 			}
 
-			if (mb86h55reb.profile == Mb86H55rebDll.Mb86H55reb.NORBETRAProfileEnum.BDPlayer)
+			if (mb86h55reb.profile == Mb86H55rebDll.Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD)
 			{
-				if (mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i30fpsFrame ||
-                    mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra720p60fpsFrame)
+				if (mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p ||
+                    mb86h55reb.h264VideoFrame == Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i)
                 {//60fps
 					ShowMsgBox("BD does not support 60Hz.", MessageBoxButtons.OK);
-					mb86h55reb.h264VideoFormat = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NorbetraSimple;
-					mb86h55reb.h264VideoFrame = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra480i30fpsFrame;
+					mb86h55reb.h264VideoFormat = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080;
+					mb86h55reb.h264VideoFrame = Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i;
 					SelectVideoFormatCombobox(cmbDecInputVideoFormat, (int)mb86h55reb.h264VideoFormat, (int)mb86h55reb.h264VideoFrame);
 				}
 			}
@@ -624,9 +624,9 @@ namespace obralio
 			//   プレビューしたいフォーマットにあわせてスピード表記を変更するように対応
 			switch (mb86h55reb.h264VideoFrame)
 			{
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i30fpsFrame:
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i25fpsFrame:
-				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.Norbetra1080i24fpsFilm:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p:
+				case Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p:
 					lblSpeed.Text = "Pause   1/20    1/10    1/5     1/1";
 					if (sldSpeed.Value == sldSpeed.Maximum)
 					{
@@ -731,7 +731,7 @@ namespace obralio
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(obralio.frmMain));
                 tglEncode.Image = ((System.Drawing.Image)(resources.GetObject("tglEncode.Image")));
                 tglDecode.Enabled = true;
-                tglPause.Enabled = (mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRA_STREAM_ROUTE_FILE);
+                tglPause.Enabled = (mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile);
                 pnlDecStart.Enabled = true;
                 pnlFirmFile.Enabled = true;
             }

@@ -28,9 +28,9 @@ namespace obralio
 			WindowHeight = 0;		// ‰º’[ˆÊ’u
 			WindowTop = 0;			// ãˆÊ’u
 
-			int i = System.Windows.Forms.Application.UserAppDataPath.LastIndexOf('\\');
+			int i = System.Windows.Forms.Application.UserAppDataPath.LastIndexOf(Path.DirectorySeparatorChar);
 			FileNameOfApSetting = System.Windows.Forms.Application.UserAppDataPath.Substring(0,i);
-			FileNameOfApSetting += "\\obralio.xml";
+			FileNameOfApSetting = Path.Combine(FileNameOfApSetting, "obralio.xml");
 		}
 
 		public void Resume(Control scr)

@@ -2,41 +2,62 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using Mb86H55rebDll;
+using obralio.Properties;
 
 namespace obralio
 {
     public partial class frmMain : Form
     {
-        #region 型宣言
-
-        private enum ScreenMode // 画面の可用状態
+        public enum CPLDManResult_T
         {
-            DeviceDisabled, // デバイス不可用状態
-            AudioDisabled,  // オーディオ不可用状態
-            StreamDisabled, // ストリーム不可用状態
-            Processing,     // 処理中
-            Idle,           // 待機中
+            CPLD_RESULT_SUCCESS = 0,
+            CPLD_RESULT_MEM_ALLOC_FAILED,
+            CPLD_RESULT_LIB_INITIALIZED,
+            CPLD_RESULT_LIB_UNINITIALIZED,
+            CPLD_RESULT_LIB_INITIALIZE_FAILED,
+            CPLD_RESULT_LIB_UNINITIALIZE_FAILED,
+            CPLD_RESULT_OPENED_NUMBER_OVER,
+            CPLD_RESULT_OPEN_FAILED,
+            CPLD_RESULT_INVALID_CERTIFICATE,
+            CPLD_RESULT_INVALID_PARAMETER,
+            CPLD_RESULT_VIDEO_SOURCE_GET_FAILED,
+            CPLD_RESULT_VIDEO_SOURCE_SET_FAILED,
+            CPLD_RESULT_VIDEO_RESOLUTION_NO_OUTPUT,
+            CPLD_RESULT_VIDEO_RESOLUTION_NO_HDMI,
+            CPLD_RESULT_VIDEO_RESOLUTION_INVALID,
+            CPLD_RESULT_VIDEO_RESOLUTION_GET_FAILED,
+            CPLD_RESULT_VERSION_8051_GET_FAILED,
+            CPLD_RESULT_VERSION_CPLD_GET_FAILED,
+            CPLD_RESULT_VERSION_FPGA_GET_FAILED,
         };
 
-        [System.Xml.Serialization.XmlRootAttribute("Root", Namespace = "", IsNullable = false)]
-        public class DataSrcAndVal
+        public enum ScreenMode
         {
-            [System.Xml.Serialization.XmlArrayAttribute("DataSrc")]
-            [System.Xml.Serialization.XmlArrayItemAttribute("str", IsNullable = false)]
-            public string[] DataSrc;
-
-            [System.Xml.Serialization.XmlArrayAttribute("Value")]
-            [System.Xml.Serialization.XmlArrayItemAttribute("", IsNullable = false, Form = System.Xml.Schema.XmlSchemaForm.Unqualified)]
-            public int[] Value;
+            Idle = 0,
+            Processing,
+            Operating,
+            SeriousError,
+            DeviceDisabled,
         }
-        #endregion
+
+
+        public delegate void Mb86H55rebEventHandler(int in_iChipNo, ref Message in_Msg, Mb86H55reb.AsyncEventResult in_Result, string in_strComment, bool in_bIsStreamRunning);
+
+        //H.264 audio format
+        private struct DataSrcAndVal
+        {
+            public DataSrcAndVal(string[] argDataSrc, int[] argVals)
+            {
+                DataSrc = argDataSrc;
+                Vals = argVals;
+            }
+
+            public string[] DataSrc;
+            public int[] Vals;
+        };
 
         #region メンバ変数
-
-        /// <summary>
-        /// イベントハンドラ
-        /// </summary>
-        public delegate uint Mb86H55rebEventHandler(Mb86H55rebDll.Mb86H55reb.AsyncEvent param);
 
         /// <summary>
         /// デリゲートイベント
@@ -56,8 +77,8 @@ namespace obralio
             //DECODEが選択されたらタブをDECODEの方に切り替える
             tabSettings.SelectedIndex = 1;
 
-            if ((mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRAStreamRouteTs) &&
-                (mb86h55reb.h264TsFormat != Mb86H55rebDll.Mb86H55reb.NORBETRATsFormatEnum.NORBETRATsPacketPattern188))
+            if ((mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile) &&
+                (mb86h55reb.h264TsFormat != Mb86H55rebDll.Mb86H55reb.NORBETRATsFormatEnum.NORBETRAEnmTsFormat188))
             {
                 DispMessage("TS packet Pattern supports only 188 bytes.");//TSパケットパターンは188向けにしか動作しない
 
@@ -107,13 +128,13 @@ namespace obralio
 
             pnlDecStart.Enabled = !tglDecode.Checked;
             pnlFirmFile.Enabled = !tglDecode.Checked;
-            tglPause.Enabled = mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRAStreamRouteTs;
+            tglPause.Enabled = mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
 
             if (tglDecode.Checked)     //ON
             {
                 System.ComponentModel.ComponentResourceManager rm = new System.ComponentModel.ComponentResourceManager(typeof(obralio.Properties.Resources));
                 tglDecode.Image = ((System.Drawing.Image)(rm.GetObject("Stop")));
-                pnlSpeed.Enabled = mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.NORBETRAStreamRouteTs;
+                pnlSpeed.Enabled = mb86h55reb.h264Route == Mb86H55rebDll.Mb86H55reb.StreamRouteEnum.EnmPortFile;
             }
             else
             {
@@ -154,7 +175,7 @@ namespace obralio
         {
             tabSettings.SelectedIndex = 1;
 
-            if (mb86h55reb.h264TsFormat != Mb86H55rebDll.Mb86H55reb.NORBETRATsFormatEnum.NORBETRATsPacketPattern188)
+            if (mb86h55reb.h264TsFormat != Mb86H55rebDll.Mb86H55reb.NORBETRATsFormatEnum.NORBETRAEnmTsFormat188)
             {
                 DispMessage("TS packet Pattern supports only 188 bytes.");
 
@@ -266,32 +287,32 @@ namespace obralio
                     break;
 
                 case 1:
-                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.slowSpeed1_8);
-                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.NORBETRA_SUCCESS)
+                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.Speed20);
+                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.OperationContinue)
                     {
                         SetScreenMode(ScreenMode.Processing);   // 処理中画面にスイッチ
                     }
                     break;
 
                 case 2:
-                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.slowSpeed1_4);
-                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.NORBETRA_SUCCESS)
+                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.Speed10);
+                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.OperationContinue)
                     {
                         SetScreenMode(ScreenMode.Processing);   // 処理中画面にスイッチ
                     }
                     break;
 
                 case 3:
-                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.slowSpeed1_2);
-                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.NORBETRA_SUCCESS)
+                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.Speed5);
+                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.OperationContinue)
                     {
                         SetScreenMode(ScreenMode.Processing);   // 処理中画面にスイッチ
                     }
                     break;
 
                 default:
-                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.slowSpeedMax);
-                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.NORBETRA_SUCCESS)
+                    sres = mb86h55reb.Slow(Mb86H55rebDll.Mb86H55reb.SlowSpeedEnum.Speed2_5);
+                    if (sres == Mb86H55rebDll.Mb86H55reb.AsyncEventResult.OperationContinue)
                     {
                         SetScreenMode(ScreenMode.Processing);   // 処理中画面にスイッチ
                     }
@@ -617,7 +638,7 @@ namespace obralio
         private void openCommandDialogCToolStripMenuItem_Click(object sender, EventArgs e)
         {
             System.Diagnostics.ProcessStartInfo psi;
-            psi = new System.Diagnostics.ProcessStartInfo(Application.StartupPath + "\\norbetra_ioctl_apl.bat");
+            psi = new System.Diagnostics.ProcessStartInfo(Path.Combine(Application.StartupPath, "norbetra_ioctl_apl.bat"));
             psi.WorkingDirectory = Application.StartupPath;
             System.Diagnostics.Process.Start(psi);
         }
@@ -978,9 +999,9 @@ namespace obralio
             {
                 case 0: //Operation type = ENCODE
                     if (tglEncode.Checked) return;
-                    if (in_bCaptureEnabled && in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAP_AND_PRE_CaptureEnabled_PreviewEnabled; }
-                    else if (in_bCaptureEnabled && !in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAP_AND_PRE_CaptureEnabled; }
-                    else if (!in_bCaptureEnabled && in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAP_AND_PRE_PreviewEnabled; }
+                    if (in_bCaptureEnabled && in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.BOTH; }
+                    else if (in_bCaptureEnabled && !in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAPTURE_ONLY; }
+                    else if (!in_bCaptureEnabled && in_bPreviewEnabled){ mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.PREVIEW_ONLY; }
                     else { break; }
 
                     tglEncode.Checked = true;
@@ -1066,7 +1087,7 @@ namespace obralio
 
             tabSettings.SelectedIndex = 0;
             mb86h55reb.h264FileName = "Tmp." + miChipNo;
-            mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAP_AND_PRE_CaptureEnabled;
+            mFlagCapAndPre = Mb86H55rebDll.Mb86H55reb.CAP_AND_PRE.CAPTURE_ONLY;
             tglEncode.Checked = true;
             tglEncode_Click(null, null);
             System.Threading.Thread.Sleep(32);
@@ -1111,6 +1132,140 @@ namespace obralio
             UpdateEncBitrateTxt();
         }
 
+        #endregion
+
+        #region Private methods
+        public void MasterFormPreviewBitrateLimit(bool in_bEnabled)
+        {   // Preview bitrate max:6Mbps for SD preview
+            int i;
+            if (in_bEnabled)
+            {
+                CmbBoxCBR.Items.Clear();
+                CmbBoxVBRAvg.Items.Clear();
+                CmbBoxVBRPeak.Items.Clear();
+                CmbBoxCBR.Items.Add(6000.ToString());
+                CmbBoxVBRAvg.Items.Add(6000.ToString());
+                CmbBoxVBRPeak.Items.Add(6000.ToString());
+                CmbBoxVBRPeak.Items.Add(8000.ToString());
+                CmbBoxVBRPeak.Items.Add(10000.ToString());
+            }
+            else
+            {
+                switch (mb86h55reb.h264VideoFormat)
+                {
+                        //NORBETRA-H56 integrated board
+                    case Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080:
+                        {
+                            CmbBoxCBR.Items.Clear();
+                            CmbBoxVBRAvg.Items.Clear();
+                            CmbBoxVBRPeak.Items.Clear();
+                            switch (mb86h55reb.h264VideoFrame)
+                            {
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p:
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p:
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p:
+                                    for (i = 6000; i <= 30000; i += 2000)
+                                    {
+                                        CmbBoxCBR.Items.Add(i);
+                                        CmbBoxVBRAvg.Items.Add(i);
+                                        CmbBoxVBRPeak.Items.Add(i);
+                                    }
+                                    break;
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i:
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i:
+                                case Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i:
+                                    for (i = 6000; i <= 24000; i += 2000)
+                                    {
+                                        CmbBoxCBR.Items.Add(i);
+                                        CmbBoxVBRAvg.Items.Add(i);
+                                        CmbBoxVBRPeak.Items.Add(i);
+                                    }
+                                    break;
+                            }
+                        }
+                        break;
+                    case Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080:
+                        {
+                            CmbBoxCBR.Items.Clear();
+                            CmbBoxVBRAvg.Items.Clear();
+                            CmbBoxVBRPeak.Items.Clear();
+                            CmbBoxCBR.Items.Add(5000.ToString());
+                            CmbBoxVBRAvg.Items.Add(5000.ToString());
+                            CmbBoxVBRPeak.Items.Add(5000.ToString());
+                            for (i = 6000; i <= 24000; i += 2000)
+                            {
+                                CmbBoxCBR.Items.Add(i);
+                                CmbBoxVBRAvg.Items.Add(i);
+                                CmbBoxVBRPeak.Items.Add(i);
+                            }
+                        }
+                        break;
+                    case Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720:
+                        {
+                            CmbBoxCBR.Items.Clear();
+                            CmbBoxVBRAvg.Items.Clear();
+                            CmbBoxVBRPeak.Items.Clear();
+                            for (i = 4000; i <= 24000; i += 2000)
+                            {
+                                CmbBoxCBR.Items.Add(i);
+                                CmbBoxVBRAvg.Items.Add(i);
+                                CmbBoxVBRPeak.Items.Add(i);
+                            }
+                        }
+                        break;
+                    case Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480:
+                    case Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x576:
+                        {
+                            CmbBoxCBR.Items.Clear();
+                            CmbBoxVBRAvg.Items.Clear();
+                            CmbBoxVBRPeak.Items.Clear();
+                            for (i = 2000; i <= 10000 ; i += 2000)
+                            {
+                                CmbBoxCBR.Items.Add(i);
+                                CmbBoxVBRAvg.Items.Add(i);
+                                CmbBoxVBRPeak.Items.Add(i);
+                            }
+                        }
+                        break;
+                    default:
+                        {
+                            CmbBoxCBR.Items.Clear();
+                            CmbBoxVBRAvg.Items.Clear();
+                            CmbBoxVBRPeak.Items.Clear();
+                            CmbBoxCBR.Items.Add(6000.ToString());
+                            CmbBoxVBRAvg.Items.Add(6000.ToString());
+                            CmbBoxVBRPeak.Items.Add(6000.ToString());
+                            CmbBoxVBRPeak.Items.Add(8000.ToString());
+                            CmbBoxVBRPeak.Items.Add(10000.ToString());
+                        }
+                        break;
+                }
+            }
+            CmbBoxCBR.SelectedIndex = 0;
+            CmbBoxVBRAvg.SelectedIndex = 0;
+            CmbBoxVBRPeak.SelectedIndex = 2;
+            txtEncOutputVideoBitrateCbr.Text = CmbBoxCBR.SelectedItem.ToString();
+            mb86h55reb.h264VideoBitrateCbr = Int32.Parse(txtEncOutputVideoBitrateCbr.Text);
+            txtEncOutputVideoBitrateAverage.Text = CmbBoxVBRAvg.SelectedItem.ToString();
+            mb86h55reb.h264VideoBitrateAverage = Int32.Parse(txtEncOutputVideoBitrateAverage.Text);
+            txtEncOutputVideoBitratePeak.Text = CmbBoxVBRPeak.SelectedItem.ToString();
+            mb86h55reb.h264VideoBitratePeak = Int32.Parse(txtEncOutputVideoBitratePeak.Text);
+            UpdateEncBitrateTxt();
+        }
+
+        public void MasterFormEnableIntelMediaSDKH264Decoder(bool in_bFlag)
+        {
+            mbEnableIntelMediaSDKH264Decoder = in_bFlag;
+            mb86h55reb.EnableIntelMediaSDKH264Decoder(in_bFlag);
+        }
+
+        public void MasterFormEnableTBC(bool in_bFlag)
+        {
+            if (in_bFlag == true)
+                miEnableTBC = 1;
+            else
+                miEnableTBC = 0;
+        }
         #endregion
     }
 }

@@ -1089,7 +1089,7 @@ namespace Mb86H55rebDll
 		{
 			string processId = Process.GetCurrentProcess().Id.ToString();
 			XmlSerializer xs = new XmlSerializer(typeof(Mb86H55reb));
-			string xmlFileName = Application.StartupPath + "\\tempSettings" + processId + ".xml";
+			string xmlFileName = Path.Combine(Application.StartupPath, "tempSettings" + processId + ".xml");
 			using (FileStream fs = new FileStream(xmlFileName, FileMode.Create))
 			{
 				xs.Serialize(fs, m);

@@ -49,157 +49,128 @@ namespace obralio
 
         //StreamRoute settings
         private static Mb86H55reb.StreamRouteEnum[] StreamRouteEnmsFS = new Mb86H55reb.StreamRouteEnum[] { 
-      Mb86H55reb.StreamRouteEnum.TP0_PIC_TV_FROM_TP1_ts_from_tp0_pic_tv0_to_encoder,
-      Mb86H55reb.StreamRouteEnum.TP1_PIC_TV_FROM_SDI_TP3_to_encoder,
-      Mb86H55reb.StreamRouteEnum.TP2_PIC_TV_FROM_CC_to_encoder,
-      Mb86H55reb.StreamRouteEnum.TP3_PIC_TV_FROM_SDI_TP1_to_encoder 
+      Mb86H55reb.StreamRouteEnum.EnmPortFile,
+      Mb86H55reb.StreamRouteEnum.EnmPortStreamport
    }; //FSデフォルト：0
-        private static string[] StreamRouteH264StrFS = new string[] { "TP0_PIC_TV", "TP1_PIC_TV", "TP2_PIC_TV", "TP3_PIC_TV" };
+        private static string[] StreamRouteH264StrFS = new string[] { "File", "Stream port" };
 
         //H56 投入/播出映像フォーマット設定
         private static string[] NorbetraH264VideoFormatEncStrH56 = new string[] {
-                                   "480i 720x480i, 2:2",
-                                   "576i 720x576i 1:1",
-                                   "480p 720x480p, 1:1",
-                                   "576p 720x576p 1:1",
-                                   "720p 1280x720p 1:1",
-                                   "1080i 1920x1080i 1:1",
-                                   "1080i 1920x1080i 3:2",
-                                   "1080i 1920x1080i 4:4",
-                                   "1080p 1920x1080p 1:1"
+                                   "1080p 1920x1080p 60",
+                                   "1080p 1920x1080p 59.94",
+                                   "1080p 1920x1080p 50",
+                                   "1080i 1920x1080i 60",
+                                   "1080i 1920x1080i 59.94",
+                                   "1080i 1920x1080i 50",
+                                   "1080i 1440x1080i 60",
+                                   "1080i 1440x1080i 59.94",
+                                   "1080i 1440x1080i 50",
+                                   "720p 1280x720p 60",
+                                   "720p 1280x720p 59.94",
+                                   "720p 1280x720p 50",
+                                   "480i 720x480i 60",
+                                   "480i 720x480i 59.94",
+                                   "576i 720x576i 50"
                                  };
         private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnmsH56 = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_4_4,             
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x576
                                  };
         private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnmsH56 = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i
                                  };
 
         private static string[] NorbetraH264VideoFormatEncStr = new string[] {
-                                   "480i 720x480i, 1:1",
-                                   "576i 720x576i 1:1",
-                                   "480p 720x480p, 1:1",
-                                   "576p 720x576p 1:1",
-                                   "720p 1280x720p 1:1",
-                                   "1080i 1920x1080i 1:1",
-                                   "1080i 1920x1080i 3:2",
-                                   "1080i 1920x1080i 4:4",
-                                   "1080p 1920x1080p 1:1"
+                                   "1080i 1920x1080i 60",
+                                   "1080i 1920x1080i 59.94",
+                                   "1080i 1920x1080i 50",
+                                   "1080i 1440x1080i 60",
+                                   "1080i 1440x1080i 59.94",
+                                   "1080i 1440x1080i 50",
+                                   "720p 1280x720p 60",
+                                   "720p 1280x720p 59.94",
+                                   "720p 1280x720p 50",
+                                   "480i 720x480i 60",
+                                   "480i 720x480i 59.94",
+                                   "576i 720x576i 50"
                                  };
         private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnms = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_4_4,             
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
+                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x576
                                  };
         private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnms = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_ENC_PARAM_AVIF_FRAME
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
+                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i
                                  };
 
-        private static string[] DecH264VideoFormatStrH56 = new string[] {
-                                   "480i  720x480i,  2:2",
-                                   "576i 720x576i 1:1",
-                                   "480p 720x480p 1:1",
-                                   "576p 720x576p 1:1",
-                                   "720p 1280x720p 1:1",
-                                   "1080i 1920x1080i 1:1",
-                                   "Unsupported Format",
-                                   "Unsupported Format",
-                                   "1080p 1920x1080p 1:1",
-                                   "480p 720x480p, 1:1",
-                                   "1080i 1920x1080i 1:2",
-                                   "720p 1280x720p 1:2",
-                                   "1080p 1920x1080p 1:2"
-
-                                 };
-
-        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnmsH56 = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_2_2, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1,Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_2,Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_2,Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_2
-                                 };
-
-        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnmsH56 = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_UNUSED, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_UNUSED, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_YFRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD,Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD,Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FIELD
-                                 };
-
-        private static string[] DecH264VideoFormatStr = new string[] {
-                                   "480i  720x480i,  1:1",
-                                   "576i 720x576i 1:1",
-                                   "480p 720x480p 1:1",
-                                   "576p 720x576p 1:1",
-                                   "720p 1280x720p 1:1",
-                                   "1080i 1920x1080i 1:1",
-                                   "721i 720x480i 3:2",
-                                   "722i 720x480i 4:4",
-                                   "1080p 1920x1080p 1:1",
-                                   "722p 720x480p, 1:1"
-                                 };
-
-        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnms = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576i_1_1,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x576p_1_1, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1280x720p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080i_1_1, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_3_2, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480i_4_4, 
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.V1920x1080p_1_1, Mb86H55reb.NORBETRAVideoFormatEnum.V720x480p_1_1
-                                 };
-
-        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnms = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, 
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME, Mb86H55reb.NORBETRAVideoFrameEnum.LPST_IP_DEC_PARAM_AVIF_FRAME
-                                 };
+        // デコードのリストはエンコードと同じ並び (SelectVideoFormatCombobox)
+        private static string[] DecH264VideoFormatStrH56 = (string[])NorbetraH264VideoFormatEncStrH56.Clone();
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnmsH56 = H264VideoFormatEncEnmsH56;
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnmsH56 = H264VideoFrameEncEnmsH56;
+        private static string[] DecH264VideoFormatStr = (string[])NorbetraH264VideoFormatEncStr.Clone();
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnms = H264VideoFormatEncEnms;
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnms = H264VideoFrameEncEnms;
 
         //エンコード, デコード想定レート設定
         private static string[] VideoRateCtrlStr = new string[] { "CBR", "VBR" };
 
-        //AudioFormat
-        private struct DataSrcAndVal
-        {
-            public string DataSrcStr;
-            public int DataVal;
-
-            public DataSrcAndVal(string dataSrcStr, int dataVal)
-            {
-                DataSrcStr = dataSrcStr;
-                DataVal = dataVal;
-            }
-        }
-
-        //AudioFormat
+        //AudioFormat: firmware audio pattern 0..7 (bit 0: AC-3, bit 1: LPCM, bit 2: AAC)
         private static DataSrcAndVal[] AudioFormatH264s = new DataSrcAndVal[] {   //formatIsMpeg1Audio_partH264
-            new DataSrcAndVal("MPEG1 Layer2 48kHz",2),
-            new DataSrcAndVal("MPEG1 Layer2 44.1kHz",3),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2 }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "AC-3" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3 }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "LPCM" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "AC-3", "LPCM" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "AAC" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAac }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "AC-3", "AAC" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAac }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "LPCM", "AAC" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAac }),
+            new DataSrcAndVal(new string[] { "MPEG1 Layer2", "AC-3", "LPCM", "AAC" }, new int[] { (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtMpeg1l2, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm, (int)Mb86H55reb.AudioFormatEnum.EnmAudioFmtAac })
          };
         //オーディオ固定ビットレート
         //PCM用
@@ -218,7 +189,7 @@ namespace obralio
                                  };
 
         //TSパケットフォーマット
-        private static string[] TsPacketFromatH264Str = new string[] { "188", "192", "204", "Native" };
+        private static string[] TsPacketFromatH264Str = new string[] { "188", "192", "192e" };
 
         //エラー用メッセージ
         private static string NORBETRA_INPUTERR_INVALID_VALUE = "{0}: Please designate a valid value.";
@@ -237,29 +208,6 @@ namespace obralio
         {
             On, Off
         } ;
-
-        public struct CPLDManResult_T
-        {
-            public int m_iResult;
-            public int m_iError;
-        }
-
-
-
-        /// <summary>
-        /// 画面モード区分
-        /// </summary>
-        private enum ScreenMode : int
-        {
-            /// <summary>起動画面</summary>
-            StartScr,
-            /// <summary>入力条件選択画面</summary>
-            SelectRoteScr,
-            /// <summary>動作条件選択画面</summary>
-            InitScr,
-            /// <summary>動作画面</summary>
-            OpeScr
-        }
 
         private frmMain.ScreenMode currentScreenMode;
 

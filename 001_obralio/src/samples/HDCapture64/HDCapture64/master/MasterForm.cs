@@ -382,7 +382,7 @@ namespace obralio
 
             switch (in_Result)
             {
-                case Mb86H55reb.AsyncEventResult.OPERATION_STARTED:
+                case Mb86H55reb.AsyncEventResult.OperationComplete:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     if (in_bIsStreamRunning == true)
                     {
@@ -393,33 +393,25 @@ namespace obralio
                     }
                     break;
 
-                case Mb86H55reb.AsyncEventResult.OPERATION_BITRATE:
+                case Mb86H55reb.AsyncEventResult.OperationCompleteAutoStop:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     break;
 
-                case Mb86H55reb.AsyncEventResult.OPERATION_DLL_EXIT:
-                    MasterForm_DispMessage(in_iChipNo, in_strComment);
-                    break;
-
-                case Mb86H55reb.AsyncEventResult.OPERATION_EXIT:
+                case Mb86H55reb.AsyncEventResult.OperationCancel:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     MasterForm_SetScreenMode(in_iChipNo, iCardIndex, iDeviceIndex, frmMain.ScreenMode.Idle);
                     break;
 
-                case Mb86H55reb.AsyncEventResult.RECORD_START:
-                    MasterForm_DispMessage(in_iChipNo, in_strComment);
-                    break;
-
-                case Mb86H55reb.AsyncEventResult.ERROR_SERIOUS:
+                case Mb86H55reb.AsyncEventResult.SeriousError:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     MasterForm_SetScreenMode(in_iChipNo, iCardIndex, iDeviceIndex, frmMain.ScreenMode.SeriousError);
                     break;
 
-                case Mb86H55reb.AsyncEventResult.MESSAGE_DISPLAY:
+                case Mb86H55reb.AsyncEventResult.Warning:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     break;
 
-                case Mb86H55reb.AsyncEventResult.OPERATION_CONTINUES:
+                case Mb86H55reb.AsyncEventResult.OperationContinue:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     if(mCard[iCardIndex].Device[iDeviceIndex].ScreenMode != frmMain.ScreenMode.Processing)        
                     {
@@ -427,10 +419,158 @@ namespace obralio
                     }
                     break;
 
-                case Mb86H55reb.AsyncEventResult.DUMPFILE_CLOSE:
+                case Mb86H55reb.AsyncEventResult.OperationCompleteStop:
                     MasterForm_DispMessage(in_iChipNo, in_strComment);
                     break;
             }
+        }
+
+        //------------------------------------------------------------------------
+        //
+        //  イベント：フォームロード
+        //
+        //  対象：メインフォーム
+        //
+        //  処理：カード一覧を取得し、CPLDライブラリとフィルタを準備して、デバイスとトランスミッターの行を並べる
+        //
+        //  戻り値：なし
+        //
+        //  備考：
+        //
+        //------------------------------------------------------------------------
+        private void MasterForm_Load(object sender, EventArgs e)
+        {
+            int iYear = 0, iMonth = 0, iDay = 0;
+            int iCardCnt, iDevCnt;
+            int iCardSize = Marshal.SizeOf(typeof(CardList_T));
+            IntPtr ipCardNum = Marshal.AllocHGlobal(sizeof(int));
+            IntPtr ipCardList = Marshal.AllocHGlobal(iCardSize * APCMN_FD_MAX);
+
+            if (DeviceManGetVersion(ref iYear, ref iMonth, ref iDay) == DeviceManResult_T.DEVICE_MAN_RESULT_SUCCESS)
+                MasterForm_DispMessage(-1, "DeviceMan version " + iYear + "/" + iMonth + "/" + iDay);
+            if (frmMain.CPLDManGetVersion(ref iYear, ref iMonth, ref iDay) == frmMain.CPLDManResult_T.CPLD_RESULT_SUCCESS)
+                MasterForm_DispMessage(-1, "CPLDMan version " + iYear + "/" + iMonth + "/" + iDay);
+
+            try
+            {
+                Marshal.WriteInt32(ipCardNum, 0);
+                if (DeviceManGetCardList(ipCardNum, ipCardList) != DeviceManResult_T.DEVICE_MAN_RESULT_SUCCESS)
+                {
+                    MasterForm_DispMessage(-1, "No card was found.");
+                    return;
+                }
+                miInstalledCardNum = Math.Min(Marshal.ReadInt32(ipCardNum), APCMN_FD_MAX);
+
+                if (frmMain.CPLDManInitialize() != frmMain.CPLDManResult_T.CPLD_RESULT_SUCCESS)
+                    MasterForm_DispMessage(-1, "CPLD library initialize failed!!");
+                if (DumpFileDllRegisterServer() != 0 || PushFileSource2DllRegisterServer() != 0)
+                    MasterForm_DispMessage(-1, "Filter register failed!!");
+
+                for (iCardCnt = 0; iCardCnt < miInstalledCardNum; iCardCnt++)
+                {
+                    CardList_T card = (CardList_T)Marshal.PtrToStructure(new IntPtr(ipCardList.ToInt64() + iCardSize * iCardCnt), typeof(CardList_T));
+
+                    mCard[iCardCnt].iCategory = card.iCategory;
+                    mCard[iCardCnt].iBusNo = card.iBusNo;
+                    mCard[iCardCnt].iDeviceNum = card.iDeviceNum;
+                    mCard[iCardCnt].iTransmitterNum = card.iTransmitterNum;
+                    mCard[iCardCnt].Device = new Device_T[card.iDeviceNum];
+                    mCard[iCardCnt].Transmitter = new Transmitter_T[card.iTransmitterNum];
+
+                    if (frmMain.CPLDManOpen(card.iBusNo) != frmMain.CPLDManResult_T.CPLD_RESULT_SUCCESS)
+                        MasterForm_DispMessage(-1, "CPLD open failed!! (Bus " + card.iBusNo + ")");
+
+                    for (iDevCnt = 0; iDevCnt < card.iDeviceNum; iDevCnt++)
+                    {
+                        mCard[iCardCnt].Device[iDevCnt].iBusNo = card.iBusNo;
+                        mCard[iCardCnt].Device[iDevCnt].iChipNo = card.iDeviceNo[iDevCnt];
+                        mCard[iCardCnt].Device[iDevCnt].ScreenMode = frmMain.ScreenMode.Idle;
+                        MasterForm_AddDeviceRow(ref mCard[iCardCnt].Device[iDevCnt], InfoString(card.cDeviceInfo, iDevCnt));
+                        mCard[iCardCnt].Device[iDevCnt].PlayerForm = new frmMain(card.iDeviceNo[iDevCnt], card.iBusNo, ref PnlCanvasDummy, false, card.iCategory);
+                        mCard[iCardCnt].Device[iDevCnt].PlayerForm.mb86h55rebEventHandler += new frmMain.Mb86H55rebEventHandler(MasterForm_mb86h55rebEventHandler);
+                        miTotalChipCounter++;
+                    }
+                    for (iDevCnt = 0; iDevCnt < card.iTransmitterNum; iDevCnt++)
+                    {
+                        mCard[iCardCnt].Transmitter[iDevCnt].iBusNo = card.iBusNo;
+                        mCard[iCardCnt].Transmitter[iDevCnt].LblInfo = NewRowLabel(InfoString(card.cTransmitterInfo, iDevCnt));
+                        mCard[iCardCnt].Transmitter[iDevCnt].CmbBoxVideoSource = NewRowVideoSource();
+                        miRowCounter++;
+                    }
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(ipCardList);
+                Marshal.FreeHGlobal(ipCardNum);
+            }
+        }
+
+        // デバイス1行分のコントロールを並べる
+        private void MasterForm_AddDeviceRow(ref Device_T io_Device, string in_strInfo)
+        {
+            io_Device.LblInfo = NewRowLabel(in_strInfo);
+            io_Device.CmbBoxVideoSource = NewRowVideoSource();
+            io_Device.ChkBoxCapture = NewRowControl(new CheckBox(), LblCapture, 40);
+            io_Device.ChkBoxCapture.Checked = true;
+            io_Device.ChkBoxCapture.Visible = LblCapture.Visible;
+            io_Device.ChkBoxCapture.CheckedChanged += new EventHandler(ChkBoxCapture_CheckedChanged);
+            io_Device.ChkBoxPreview = NewRowControl(new CheckBox(), LblPreview, 40);
+            io_Device.ChkBoxPreview.Visible = LblPreview.Visible;
+            io_Device.ChkBoxPreview.CheckedChanged += new EventHandler(ChkBoxPreview_CheckedChanged);
+            io_Device.BtnSetting = NewRowButton("Setting", LblSetting, 0, BtnSetting_Click);
+            io_Device.BtnSetting.Enabled = true;
+            io_Device.BtnStart = NewRowButton("Start", LblOperation, 0, BtnStart_Click);
+            io_Device.BtnStop = NewRowButton("Stop", LblOperation, 1, BtnStop_Click);
+            io_Device.BtnReboot = NewRowButton("Reboot", LblOperation, 2, BtnReboot_Click);
+            miRowCounter++;
+        }
+
+        private Label NewRowLabel(string in_strInfo)
+        {
+            Label lbl = NewRowControl(new Label(), LblDeviceInfo, LblVideoSource.Left - LblDeviceInfo.Left - DISTANCE_INNER);
+            lbl.Text = in_strInfo;
+            lbl.AutoEllipsis = true;
+            return lbl;
+        }
+
+        private ComboBox NewRowVideoSource()
+        {
+            ComboBox cmb = NewRowControl(new ComboBox(), LblVideoSource, LblCapture.Left - LblVideoSource.Left - DISTANCE_OUTER);
+            cmb.DropDownStyle = ComboBoxStyle.DropDownList;
+            cmb.Items.AddRange(new object[] { "Source 0", "Source 1", "Source 2", "Source 3" });
+            cmb.Enabled = false;
+            cmb.SelectedIndexChanged += new EventHandler(CmbBoxVideoSource_SelectedIndexChanged);
+            return cmb;
+        }
+
+        private Button NewRowButton(string in_strText, Label in_Header, int in_iColumn, EventHandler in_Click)
+        {
+            Button btn = NewRowControl(new Button(), in_Header, 66);
+            btn.Left += in_iColumn * (btn.Width + DISTANCE_INNER);
+            btn.Text = in_strText;
+            btn.Enabled = false;
+            btn.Click += in_Click;
+            return btn;
+        }
+
+        // 見出しラベルの列に合わせて、現在の行にコントロールを置く
+        private T NewRowControl<T>(T in_Control, Label in_Header, int in_iWidth) where T : Control
+        {
+            in_Control.Left = in_Header.Left - PnlDeviceSetting.Left;
+            in_Control.Top = DISTANCE_INNER + (miRowCounter - 1) * (30 + DISTANCE_INNER);
+            in_Control.Width = in_iWidth;
+            in_Control.Height = 30;
+            PnlDeviceSetting.Controls.Add(in_Control);
+            return in_Control;
+        }
+
+        private static string InfoString(sbyte[] in_cInfo, int in_iIndex)
+        {
+            byte[] buf = (byte[])(Array)in_cInfo;
+            int iLen = Array.IndexOf(buf, (byte)0, in_iIndex * DEVICE_STRING_BUFFER_MAX, DEVICE_STRING_BUFFER_MAX) - in_iIndex * DEVICE_STRING_BUFFER_MAX;
+            if (iLen < 0) iLen = DEVICE_STRING_BUFFER_MAX;
+            return System.Text.Encoding.Default.GetString(buf, in_iIndex * DEVICE_STRING_BUFFER_MAX, iLen);
         }
 
         //------------------------------------------------------------------------

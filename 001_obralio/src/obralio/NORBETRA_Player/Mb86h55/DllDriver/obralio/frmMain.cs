@@ -12,21 +12,6 @@ namespace obralio
 {
     public partial class frmMain : Form
     {
-        /**************************************/
-        /* Class --[DataSrcAndVal]            */
-        /**************************************/
-        protected class DataSrcAndVal
-        {
-            public System.Object DataSrc;
-            public System.Object Vals;
-            public DataSrcAndVal(System.Object arg, System.Object argVals)
-            {
-                DataSrc = arg;
-                Vals = argVals;
-            }
-        }
-
-
         // Parameters to be assigned from outside(event-queuename).
         private int miBusNo = 0;
         private int miChipNo = 0;
@@ -42,7 +27,7 @@ namespace obralio
         private bool mbDirectShowEnabled = false;
         private bool mbIsMb86h55rebOpened = false;
         private Panel mPnlCanvas = null;
-        private Mb86H55reb.CAP_AND_PRE mFlagCapAndPre = Mb86H55reb.CAP_AND_PRE.CAPTURE_AND_PREVIEW;
+        private Mb86H55reb.CAP_AND_PRE mFlagCapAndPre = Mb86H55reb.CAP_AND_PRE.BOTH;
         private bool mbEnableIntelMediaSDKH264Decoder = true;
         private int miEnableTBC = 1;
 
@@ -58,18 +43,6 @@ namespace obralio
 
         private Mb86H55reb mb86h55rebOriginal = new Mb86H55reb();
         public Mb86H55reb mb86h55reb = new Mb86H55reb();
-
-        public enum ScreenMode
-        {
-            Idle,
-            Processing,
-            Operating,
-            SeriousError,
-
-            ScreenModeMax,
-            DeviceDisabled
-        }
-
 
         public frmMain(int in_iChipNo, int in_iBusNo, ref Panel in_PnlCanvas, bool in_bDirectShowEnabled, int in_iCategory)
         {
@@ -263,12 +236,13 @@ namespace obralio
                 reader.DtdProcessing = DtdProcessing.Prohibit;
                 XmlSerializer serializer = new XmlSerializer(typeof(Mb86H55reb));
                 Mb86H55reb mb = (Mb86H55reb)serializer.Deserialize(reader);
+                mb.SetChipNo(miChipNo);
 
                 //--- operation-mode ---
                 switch (tabpageIdx)
                 {
-                    case 0: mb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRA_FUNC_ENC; break;
-                    case 1: mb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRA_FUNC_DEC; break;
+                    case 0: mb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRAEnmFuncModeEnc; break;
+                    case 1: mb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRAEnmFuncModeDec; break;
                     default: break;
                 }
                 mb.CommitProperty();
@@ -292,12 +266,12 @@ namespace obralio
         {
             //---------------------------------------
             // Load of DefaultSetting
-            LoadSetting(Application.StartupPath + @"\" + @"DefaultSetting.plyr");
+            LoadSetting(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr"));
 
             openFileDialogSetting.FileName = "";
             saveFileDialogSetting.FileName = "New setting";
             SetTitle(saveFileDialogSetting.FileName);
-            ChangeCurrentDirectry(Application.StartupPath + @"\" + @"DefaultSetting.plyr");
+            ChangeCurrentDirectry(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr"));
 
             return true;
         }
@@ -543,7 +517,7 @@ namespace obralio
             // Update screen
             UpdateScreenAfterEvents(result, comment);
 
-            d( miChipNo, ref m, result, comment, mb86h55reb.isStreamRunning);
+            mb86h55rebEventHandler?.Invoke(miChipNo, ref m, result, comment, mb86h55reb.isStreamRunning);
         }
 
         private void UpdateScreenAfterEvents(Mb86H55reb.AsyncEventResult result, string comment)
@@ -551,7 +525,7 @@ namespace obralio
             switch (result)
             {
                 //======================================
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_MID_DONE:
+                case Mb86H55reb.AsyncEventResult.OperationComplete:
                     {
                         DispMessage(comment);
                         if (mb86h55reb.isStreamRunning)
@@ -561,13 +535,13 @@ namespace obralio
                     } break;
 
                 //======================================
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_RESET_DONE:
+                case Mb86H55reb.AsyncEventResult.OperationCompleteStop:
                     {
                         DispMessage(comment);
                         mb86h55reb.Reset();
                     } break;
                 //======================================
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_END_DONE:
+                case Mb86H55reb.AsyncEventResult.OperationCompleteAutoStop:
                     {
                         DispMessage(comment);
 
@@ -584,7 +558,7 @@ namespace obralio
 
                     } break;
                 //======================================
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_RESETREQ_DONE:
+                case Mb86H55reb.AsyncEventResult.OperationCancel:
                     {
                         DispMessage(comment);
                         SetScreenMode(ScreenMode.Idle);
@@ -604,21 +578,21 @@ namespace obralio
                         isRepeatOperation = false; // init
 
                     } break;
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_UPDATE:
+                case Mb86H55reb.AsyncEventResult.HdmiCableStatusChanged:
                     {
                         DispMessage(comment);
                     } break;
-                case Mb86H55reb.AsyncEventResult.RESULT_ERR_STREAM:
+                case Mb86H55reb.AsyncEventResult.SeriousError:
                     {
                         DispMessage(comment);
                         SetScreenMode(ScreenMode.SeriousError);
 
                     } break;
-                case Mb86H55reb.AsyncEventResult.RESULT_ERR_NONEXECUTE_PROCESS:
+                case Mb86H55reb.AsyncEventResult.Warning:
                     {
                         DispMessage(comment);
                     } break;
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_GRAPH_DONE:
+                case Mb86H55reb.AsyncEventResult.OperationContinue:
                     {
                         DispMessage(comment);
 
@@ -628,7 +602,7 @@ namespace obralio
                         }
                     } break;
 
-                case Mb86H55reb.AsyncEventResult.RESULT_STAT_AUDIO_ENABLE_NOTICE:
+                case Mb86H55reb.AsyncEventResult.AudioStatusChanged:
                     {
                         DispMessage(comment);
                         tglAudio.Checked = mb86h55reb.isAudioEnable;
@@ -666,12 +640,12 @@ namespace obralio
         {
             // for parameter which can be controled in both of enc and dec, put process its process not in enc but in dec.
 
-            mb86h55reb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRA_FUNC_ENC;
+            mb86h55reb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRAEnmFuncModeEnc;
             ShowInputRoute();
 
             DataSrcAndVal fmt = (DataSrcAndVal)cmbEncOutputAudioFormat.Tag;
             SelectCombobox(cmbEncOutputAudioFormat, (int)mb86h55reb.h264AudioFormat, fmt.Vals);
-            if (Mb86H55reb.AudioFormatEnum.NORBETRA_AUDIO_FORMAT_LPCM != mb86h55reb.h264AudioFormat)
+            if (Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm != mb86h55reb.h264AudioFormat)
             {
                 SelectCombobox(cmbEncOutputAudioBitrate, mb86h55reb.h264AudioBitrateCbrs[(int)mb86h55reb.h264AudioFormat]);
             }
@@ -686,11 +660,11 @@ namespace obralio
             txtEncOutputFile.SelectAll();
             txtEncOutputFile.ScrollToCaret();
 
-            txtEncOutputPidAudio.Text = ToPidString( mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_AUD] );
-            txtEncOutputPidPcr.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_PCR]);
-            txtEncOutputPidPmt.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_PMT]);
-            txtEncOutputPidSit.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_SIT]);
-            txtEncOutputPidVideo.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_VID]);
+            txtEncOutputPidAudio.Text = ToPidString( mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidAudio] );
+            txtEncOutputPidPcr.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPcr]);
+            txtEncOutputPidPmt.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPmt]);
+            txtEncOutputPidSit.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidSit]);
+            txtEncOutputPidVideo.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidVideo]);
 
             UpdateEncBitrateTxt();
 
@@ -699,7 +673,7 @@ namespace obralio
         private void SelectedTabPageDecode()
         {
             // for parameter which can be controled in both of enc and dec, put process its process not in enc but in dec.
-            mb86h55reb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRA_FUNC_DEC;
+            mb86h55reb.operationMode = Mb86H55reb.NORBETRAFuncModeEnum.NORBETRAEnmFuncModeDec;
 
             DataSrcAndVal fmt = (DataSrcAndVal)cmbDecInputAudioFormat.Tag;
             SelectCombobox(cmbDecInputAudioFormat, (int)mb86h55reb.h264AudioFormat, fmt.Vals);
@@ -709,11 +683,11 @@ namespace obralio
             txtDecInputFile.Text = mb86h55reb.h264FileName;
             txtDecInputFile.SelectAll();
             txtDecInputFile.ScrollToCaret();
-            txtDecInputPcr.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_PCR]);
-            txtDecInputPidAudio.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_AUD]);
-            txtDecInputPidPmt.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_PMT]);
-            txtDecInputPidVideo.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_VID]);
-            txtDecInputSit.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.NORBETRATypeEnum.NORBETRA_SIT]);
+            txtDecInputPcr.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPcr]);
+            txtDecInputPidAudio.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidAudio]);
+            txtDecInputPidPmt.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPmt]);
+            txtDecInputPidVideo.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidVideo]);
+            txtDecInputSit.Text = ToPidString(mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidSit]);
             cmbDecInputTsPacketFormat.SelectedIndex = (int)mb86h55reb.h264TsFormat;
 
         }
@@ -923,29 +897,29 @@ namespace obralio
             // internal val change
             switch (mb86h55reb.h264AudioFormat)
             {
-                case Mb86H55reb.AudioFormatEnum.NORBETRA_AUDIO_FORMAT_DOLBY_AUTO:
+                case Mb86H55reb.AudioFormatEnum.EnmAudioFmtAc3:
                     if (0x801 == mb86h55reb.FirmVersionAudioPart ||
                         0x804 == mb86h55reb.FirmVersionAudioPart ||
                         0xc08 == mb86h55reb.FirmVersionAudioPart
                         )
                     {/* tentative setting */
-                        mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_DVB;
+                        mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileDVB;
                     }
                     else
                     {
-                        mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_BD;
+                        mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD;
                     }
                     break;
-                case Mb86H55reb.AudioFormatEnum.NORBETRA_AUDIO_FORMAT_DTS_AUTO:
-                    mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_BD;
+                case Mb86H55reb.AudioFormatEnum.EnmAudioFmtLpcm:
+                    mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD;
                     break;
                 default:
-                    mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_DVB;
+                    mb86h55reb.profile = Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileDVB;
                     break;
             }
             //------------
             // UI change
-            if (Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_BD == mb86h55reb.profile)
+            if (Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD == mb86h55reb.profile)
             {
                 txtEncTsFormat.Text = "BD";
                 txtDecTsFormat.Text = "BD";
@@ -958,10 +932,10 @@ namespace obralio
 
             //------------
             // Restriction of UI input
-            if (Mb86H55reb.NORBETRAProfileEnum.NORBETRA_PROFILE_BD == mb86h55reb.profile)
+            if (Mb86H55reb.NORBETRAProfileEnum.NORBETRAEnmProfileBD == mb86h55reb.profile)
             {
-                if (Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRA_VIDEO_FRAME_FP_1001 == mb86h55reb.h264VideoFrame ||
-                    Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRA_VIDEO_FRAME_TP_1001 == mb86h55reb.h264VideoFrame
+                if (Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p == mb86h55reb.h264VideoFrame ||
+                    Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i == mb86h55reb.h264VideoFrame
                     )
                 {// BD does not support 60Hz.
                     ShowMsgBox("BD does not support 60Hz.", MessageBoxButtons.OK);
