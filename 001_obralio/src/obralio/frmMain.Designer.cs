@@ -495,9 +495,9 @@ namespace obralio
             // 
             // btnEncOutputRef
             // 
-            this.btnEncOutputRef.Location = new System.Drawing.Point(613, 15);
+            this.btnEncOutputRef.Location = new System.Drawing.Point(613, 14);
             this.btnEncOutputRef.Name = "btnEncOutputRef";
-            this.btnEncOutputRef.Size = new System.Drawing.Size(30, 21);
+            this.btnEncOutputRef.Size = new System.Drawing.Size(30, 23);
             this.btnEncOutputRef.TabIndex = 3;
             this.btnEncOutputRef.Text = "...";
             this.btnEncOutputRef.UseVisualStyleBackColor = true;
@@ -970,9 +970,9 @@ namespace obralio
             // 
             // btnDecInputRef
             // 
-            this.btnDecInputRef.Location = new System.Drawing.Point(613, 15);
+            this.btnDecInputRef.Location = new System.Drawing.Point(613, 14);
             this.btnDecInputRef.Name = "btnDecInputRef";
-            this.btnDecInputRef.Size = new System.Drawing.Size(30, 21);
+            this.btnDecInputRef.Size = new System.Drawing.Size(30, 23);
             this.btnDecInputRef.TabIndex = 3;
             this.btnDecInputRef.Text = "...";
             this.btnDecInputRef.UseVisualStyleBackColor = true;
@@ -1189,9 +1189,9 @@ namespace obralio
             // 
             // btnFirmFileRef
             // 
-            this.btnFirmFileRef.Location = new System.Drawing.Point(432, 15);
+            this.btnFirmFileRef.Location = new System.Drawing.Point(432, 14);
             this.btnFirmFileRef.Name = "btnFirmFileRef";
-            this.btnFirmFileRef.Size = new System.Drawing.Size(30, 21);
+            this.btnFirmFileRef.Size = new System.Drawing.Size(30, 23);
             this.btnFirmFileRef.TabIndex = 1;
             this.btnFirmFileRef.Text = "...";
             this.btnFirmFileRef.UseVisualStyleBackColor = true;
@@ -1377,7 +1377,7 @@ namespace obralio
             // sldSpeed
             // 
             this.sldSpeed.LargeChange = 1;
-            this.sldSpeed.Location = new System.Drawing.Point(6, 14);
+            this.sldSpeed.Location = new System.Drawing.Point(6, 12);
             this.sldSpeed.Maximum = 5;
             this.sldSpeed.Name = "sldSpeed";
             this.sldSpeed.Size = new System.Drawing.Size(198, 45);
@@ -1389,7 +1389,7 @@ namespace obralio
             // lblSpeed
             // 
             this.lblSpeed.AutoSize = true;
-            this.lblSpeed.Location = new System.Drawing.Point(8, 60);
+            this.lblSpeed.Location = new System.Drawing.Point(8, 56);
             this.lblSpeed.Name = "lblSpeed";
             this.lblSpeed.Size = new System.Drawing.Size(193, 12);
             this.lblSpeed.TabIndex = 1;
@@ -1446,8 +1446,8 @@ namespace obralio
             // 
             // frmMain
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(683, 637);
             this.Controls.Add(this.statusStrip);
             this.Controls.Add(this.rtxtMsgArea);
