@@ -546,7 +546,9 @@ namespace obralio
 
         private Button NewRowButton(string in_strText, Label in_Header, int in_iColumn, EventHandler in_Click)
         {
-            Button btn = NewRowControl(new Button(), in_Header, 66);
+            int iWidth = (in_Header == LblSetting) ? LblOperation.Left - LblSetting.Left - DISTANCE_INNER
+                : (PnlDeviceSetting.Right - DISTANCE_OUTER - LblOperation.Left) / 3 - DISTANCE_INNER;
+            Button btn = NewRowControl(new Button(), in_Header, iWidth);
             btn.Left += in_iColumn * (btn.Width + DISTANCE_INNER);
             btn.Text = in_strText;
             btn.Enabled = false;
