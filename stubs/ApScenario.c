@@ -25,7 +25,6 @@ extern void *mono_get_root_domain(void) __attribute__((weak));
 extern void *mono_domain_get(void) __attribute__((weak));
 extern void *mono_thread_attach(void *domain) __attribute__((weak));
 extern void mono_thread_detach(void *thread) __attribute__((weak));
-extern void *mono_get_corlib(void) __attribute__((weak));
 extern void *mono_image_loaded(const char *name) __attribute__((weak));
 extern void *mono_class_from_name(void *image, const char *ns, const char *name) __attribute__((weak));
 extern void *mono_class_get_method_from_name(void *klass, const char *name, int nparams) __attribute__((weak));
@@ -83,7 +82,7 @@ static pthread_mutex_t mu = PTHREAD_MUTEX_INITIALIZER;
 static int worker_running;
 
 struct post { intptr_t hwnd; int msg; intptr_t wparam; };
-struct posts { int n; struct post p[4]; };
+struct posts { int n; struct post p[8]; };
 
 /* ---- posting into the WinForms queue ------------------------------------------------------ */
 
@@ -107,13 +106,18 @@ static void post_now(const struct post *p)
 
 static void add_post(struct posts *ps, struct chip *c, int msg, intptr_t wparam)
 {
-	if (ps->n < 4) ps->p[ps->n++] = (struct post){ c->hwnd, msg, wparam };
+	if (ps->n < 8) ps->p[ps->n++] = (struct post){ c->hwnd, msg, wparam };
 }
 
-/* Called with mu released: posts are made outside the lock. */
-static void flush(struct posts *ps)
+/* Called with mu released: posts are made outside the lock. The reading thread passes its
+ * domain and is attached to Mono only while it posts, so that it never holds up Mono's exit. */
+static void flush(struct posts *ps, void *domain)
 {
+	void *thread = NULL;
+	if (!ps->n) return;
+	if (domain && mono_thread_attach) thread = mono_thread_attach(domain);
 	for (int i = 0; i < ps->n; i++) post_now(&ps->p[i]);
+	if (thread && mono_thread_detach) mono_thread_detach(thread);
 	ps->n = 0;
 }
 
@@ -139,24 +143,9 @@ static void close_input(struct chip *c)
 	c->credit = 0;
 }
 
-/* Attach the reading thread to Mono as a background thread, so that it doesn't hold up exit. */
-static void *attach(void *domain)
-{
-	void *thread = (domain && mono_thread_attach) ? mono_thread_attach(domain) : NULL;
-	if (thread && mono_get_corlib && mono_runtime_invoke) {
-		void *klass = mono_class_from_name(mono_get_corlib(), "System.Threading", "Thread");
-		void *setter = klass ? mono_class_get_method_from_name(klass, "set_IsBackground", 1) : NULL;
-		int32_t yes = 1;                /* MonoBoolean is one byte: little-endian 1 */
-		void *args[1] = { &yes }, *exc = NULL;
-		if (setter) mono_runtime_invoke(setter, thread, args, &exc);
-	}
-	return thread;
-}
-
 static void *worker(void *domain)
 {
 	static char buf[1 << 16];
-	void *thread = attach(domain);
 	for (;;) {
 		struct posts ps = { 0 };
 		int active = 0;
@@ -189,11 +178,10 @@ static void *worker(void *domain)
 		}
 		if (!active) worker_running = 0;
 		pthread_mutex_unlock(&mu);
-		flush(&ps);
+		flush(&ps, domain);
 		if (!active) break;
 		usleep(1000000 / FPS);
 	}
-	if (thread && mono_thread_detach) mono_thread_detach(thread);
 	return NULL;
 }
 
@@ -291,7 +279,7 @@ static void simple_req(int n, int req, int mode)
 		if (c->in && (mode != MODE_PAUSED || c->steps)) wake_worker();
 	}
 	pthread_mutex_unlock(&mu);
-	flush(&ps);
+	flush(&ps, NULL);
 }
 
 static void init_dec(int n, const Property *prop, int req)
@@ -331,7 +319,7 @@ static void init_dec(int n, const Property *prop, int req)
 	queue_req(&ps, n, req);
 out:
 	pthread_mutex_unlock(&mu);
-	flush(&ps);
+	flush(&ps, NULL);
 }
 
 EXPORT void ApSceNorbetraInitEnc(int n, Property *prop, int *pids, int tbc)
@@ -368,7 +356,7 @@ EXPORT void ApSceNorbetraSetMuteMode(int n, int mute)
 	queue_req(&ps, n, REQ_MUTE);
 	add_post(&ps, &chips[n], WM_AUDIO_STATUS_CHANGE, mute ? 0 : 1);
 	pthread_mutex_unlock(&mu);
-	flush(&ps);
+	flush(&ps, NULL);
 }
 
 EXPORT int ApSceNorbetraCancelRequest(int n)

@@ -23,9 +23,21 @@ namespace obralio.Tests
         public DialogResult Answer = DialogResult.OK;               // how the message boxes are answered
         readonly System.Windows.Forms.Timer boxWatcher = new System.Windows.Forms.Timer();
 
+        // Under the test host, Application.StartupPath is the host's folder, not the program's:
+        // the program's own files are put there while a test runs.
+        static readonly string[] ProgramFiles = { "DefaultSetting.plyr", "norbetra_ioctl_apl.bat" };
+        readonly List<string> copied = new List<string>();
+
         public App()
         {
             Environment.CurrentDirectory = Path.GetDirectoryName(typeof(MasterForm).Assembly.Location);
+            foreach (string name in ProgramFiles)
+            {
+                string there = Path.Combine(Application.StartupPath, name);
+                if (File.Exists(there)) continue;
+                File.Copy(name, there);
+                copied.Add(there);
+            }
             foreach (string f in Directory.GetFiles(".", "Config*.plyr")) File.Delete(f);
             boxWatcher.Interval = 20;
             boxWatcher.Tick += (s, e) =>
@@ -50,6 +62,7 @@ namespace obralio.Tests
             Master.Close();
             Pump();
             boxWatcher.Dispose();
+            foreach (string there in copied) File.Delete(there);
         }
 
         // --- the master's rows ---
