@@ -33,12 +33,6 @@ static struct {                           /* kept, not rendered */
 	intptr_t canvas;
 } ds[FD_MAX];
 
-EXPORT int ApCmnEventGetFactor(int chip, int fd)
-{
-	(void)chip; (void)fd;
-	return 0;                             /* E_ApCmnEventNothing */
-}
-
 /* The stand-in's own hook (not an SDK entry point): libApScenario.so records its errors here. */
 EXPORT void ApCmnErrSetInfo(int errClass, unsigned errCode, const char *comment, const char *msg,
 			    const char *file, unsigned line)

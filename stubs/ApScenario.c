@@ -69,11 +69,11 @@ typedef struct {                        /* NORBETRAProperty (CharSet.Unicode) */
 
 static struct chip {
 	intptr_t hwnd;
-	int queue[QMAX], qhead, qlen, current;
+	int queue[QMAX], qhead, qlen;
 	FILE *in;                           /* the decode input file */
 	int mode, steps, audio_pending, mute;
 	double rate, speed, credit;
-	int opmode, can_change, save_log, ts_mpeg2, ts_h264, vfmt, vfrm;
+	int opmode, can_change, ts_mpeg2, ts_h264, vfmt, vfrm;
 	uint16_t firm[8];
 	int firm_loaded;
 } chips[BOARD_FD_MAX];
@@ -126,7 +126,6 @@ static void queue_req(struct posts *ps, int chip, int req)
 	struct chip *c = &chips[chip];
 	char line[64];
 	if (c->qlen < QMAX) { c->queue[(c->qhead + c->qlen) % QMAX] = req; c->qlen++; }
-	c->current = req;
 	snprintf(line, sizeof line, "ApScenario: chip %d request %d", chip, req);
 	ApCmnLogNorbetraStr(line);
 	add_post(ps, c, WM_EVENT, 0);
@@ -241,7 +240,6 @@ EXPORT int ApSceNorbetraInit(int n, int hwnd)
 	pthread_mutex_lock(&mu);
 	chips[n].hwnd = (intptr_t)(uint32_t)hwnd;
 	chips[n].qlen = 0;
-	chips[n].current = REQ_NOTHING;
 	if (!chips[n].firm_loaded) builtin_firm(n);
 	pthread_mutex_unlock(&mu);
 	snprintf(msg, sizeof msg, "ApScenario: chip %d initialized", n);
@@ -256,7 +254,6 @@ EXPORT void ApSceNorbetraTerminate(int n)
 	close_input(&chips[n]);
 	chips[n].hwnd = 0;
 	chips[n].qlen = 0;
-	chips[n].current = REQ_NOTHING;
 	pthread_mutex_unlock(&mu);
 }
 
@@ -422,7 +419,6 @@ EXPORT int ApSceNorbetraCalcVideoBitrateParam(int n, Property *p)
 	EXPORT void name(int n, type x) { if (CHIP_OK(n)) { pthread_mutex_lock(&mu); chips[n].field = x; pthread_mutex_unlock(&mu); } }
 SETTER(ApSceSetOperationMode, opmode, int)
 SETTER(ApSceSetParameterCanChange, can_change, int)
-SETTER(ApSceSetIsSaveLog, save_log, int)
 
 EXPORT void ApSceSetTsFormat(int n, int mpeg2, int h264)
 {
@@ -440,18 +436,6 @@ EXPORT void ApSceGetXerrorInfo(int n, unsigned *m, unsigned *v, unsigned *a)
 	if (v) *v = 0;
 	if (a) *a = 0;
 }
-
-EXPORT int ApSceGetCurrentRequest(int n)
-{
-	if (!CHIP_OK(n)) return REQ_NOTHING;
-	pthread_mutex_lock(&mu);
-	int r = chips[n].current;
-	pthread_mutex_unlock(&mu);
-	return r;
-}
-
-EXPORT int ApSceHdmiIsEnabled(int n) { const struct board_chip *b = board_chip(n); return b && b->subsystem == 0xFFFF; }
-EXPORT int ApSceAnalogBoardIsEnabled(int n) { const struct board_chip *b = board_chip(n); return b && b->subsystem == 0xFFFE; }
 
 /* Built-in firmware for an empty name; else the first four little-endian words of the file. */
 EXPORT void ApSceRebootFirm(int n, const uint16_t *file)

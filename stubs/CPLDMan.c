@@ -10,8 +10,7 @@
 
 enum {                                  /* CPLDManResult_T */
 	OK = 0, LIB_INITIALIZED = 2, LIB_UNINITIALIZED = 3, OPEN_FAILED = 7, INVALID_PARAMETER = 9,
-	VIDEO_SOURCE_GET_FAILED = 10, VIDEO_SOURCE_SET_FAILED = 11, VIDEO_RESOLUTION_NO_OUTPUT = 12,
-	VIDEO_RESOLUTION_GET_FAILED = 15,
+	VIDEO_SOURCE_GET_FAILED = 10, VIDEO_SOURCE_SET_FAILED = 11,
 	VERSION_8051_GET_FAILED = 16, VERSION_CPLD_GET_FAILED = 17, VERSION_FPGA_GET_FAILED = 18,
 };
 
@@ -92,23 +91,6 @@ EXPORT int CPLDManTXVideoSrcGet(int bus, int tx, int *v) { return v ? video_src(
 EXPORT int CPLDManTXVideoSrcSet(int bus, int tx, int v) { return video_src(bus, tx, 1, 0, v); }
 
 /* The stand-in outputs no video, so there is no resolution to report. */
-static int video_res(int bus, int idx, int tx, int *v)
-{
-	int r = OK;
-	if (!v) return INVALID_PARAMETER;
-	pthread_mutex_lock(&mu);
-	int i = open_card(bus, &r, VIDEO_RESOLUTION_GET_FAILED);
-	if (i >= 0)
-		r = idx < 0 || idx >= (tx ? board_cards[i].ntx : board_cards[i].ndev)
-		    ? INVALID_PARAMETER : VIDEO_RESOLUTION_NO_OUTPUT;
-	pthread_mutex_unlock(&mu);
-	*v = 0;
-	return r;
-}
-
-EXPORT int CPLDManCodecVideoResGet(int bus, int codec, int *v) { return video_res(bus, codec, 0, v); }
-EXPORT int CPLDManTXVideoResGet(int bus, int tx, int *v) { return video_res(bus, tx, 1, v); }
-
 static int version(int bus, int which, int *v, int fail)
 {
 	int r = OK;
