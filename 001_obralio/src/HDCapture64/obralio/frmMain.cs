@@ -1,4 +1,5 @@
 using System.IO.Ports;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.XPath;
 using System.Runtime.InteropServices;
@@ -107,48 +108,10 @@ namespace obralio
                                   Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i
                                  };
 
-        private static string[] NorbetraH264VideoFormatEncStr = new string[] {
-                                   "1080i 1920x1080i 60",
-                                   "1080i 1920x1080i 59.94",
-                                   "1080i 1920x1080i 50",
-                                   "1080i 1440x1080i 60",
-                                   "1080i 1440x1080i 59.94",
-                                   "1080i 1440x1080i 50",
-                                   "720p 1280x720p 60",
-                                   "720p 1280x720p 59.94",
-                                   "720p 1280x720p 50",
-                                   "480i 720x480i 60",
-                                   "480i 720x480i 59.94",
-                                   "576i 720x576i 50"
-                                 };
-        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnms = new Mb86H55reb.NORBETRAVideoFormatEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1920x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1440x1080,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt1280x720,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x480,
-                                  Mb86H55reb.NORBETRAVideoFormatEnum.NORBETRAEnmVideoFmt720x576
-                                 };
-        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnms = new Mb86H55reb.NORBETRAVideoFrameEnum[] {
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60p,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994p,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50p,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_60i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_5994i,
-                                  Mb86H55reb.NORBETRAVideoFrameEnum.NORBETRAEnmVideoFrm_50i
-                                 };
+        // H56以外のボード：1080pのない12種（H56の並びの4番目から）
+        private static string[] NorbetraH264VideoFormatEncStr = NorbetraH264VideoFormatEncStrH56.Skip(3).ToArray();
+        private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnms = H264VideoFormatEncEnmsH56.Skip(3).ToArray();
+        private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnms = H264VideoFrameEncEnmsH56.Skip(3).ToArray();
 
         // デコードのリストはエンコードと同じ並び (SelectVideoFormatCombobox)
         private static string[] DecH264VideoFormatStrH56 = (string[])NorbetraH264VideoFormatEncStrH56.Clone();
