@@ -53,7 +53,6 @@ namespace obralio.Tests
                 Assert.False(f.mb86h55reb.isStreamRunning);
 
                 File.WriteAllText("DefaultSetting.bin", "00000000");   // a wrong code
-                App.C<CheckBox>(f, "tglEncode").Checked = false;
                 App.C<CheckBox>(f, "tglEncode").Checked = true;
                 App.Fire(f, "tglEncode_Click");
                 App.Pump(300);
