@@ -1,6 +1,6 @@
 /* Plain stand-in for the board SDK's ApCmn.dll (built as libApCmn.so); NOT the real library.
  * It keeps the log and the last error, parses numbers, and keeps the preview-renderer
- * (DirectShow) settings per chip without rendering anything. See /work/shared/DEVICE.md. */
+ * (DirectShow) settings per chip without rendering anything. */
 #include <pthread.h>
 #include <stdio.h>
 #include <stdint.h>

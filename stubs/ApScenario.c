@@ -3,7 +3,7 @@
  * ApSceNorbetraInit, "decodes" an input file by reading it at a steady rate on a thread of its
  * own, keeps firmware versions and settings, and does the bitrate arithmetic. Window messages are
  * posted through Mono's System.Windows.Forms.XplatUI.PostMessage, reached with the mono_*
- * embedding functions that the mono executable exports. See /work/shared/DEVICE.md. */
+ * embedding functions that the mono executable exports. */
 #include <errno.h>
 #include <pthread.h>
 #include <stdint.h>

@@ -1,7 +1,6 @@
 /* Plain stand-in for the board SDK's CPLDMan.dll (built as libCPLDMan.so); NOT the real library.
  * It keeps Initialize/Open state per bus of the stand-in's cards (board.h), stores the codec and
- * transmitter video sources per bus and index, and answers fixed version registers.
- * See /work/shared/DEVICE.md. */
+ * transmitter video sources per bus and index, and answers fixed version registers. */
 #include <pthread.h>
 #include "board.h"
 

@@ -1,6 +1,5 @@
 /* Plain stand-in for the board SDK's DeviceMan.dll (built as libDeviceMan.so); NOT the real
- * library. It lists the stand-in's own cards (board.h) as CardList_T entries.
- * See /work/shared/DEVICE.md. */
+ * library. It lists the stand-in's own cards (board.h) as CardList_T entries. */
 #include <stdio.h>
 #include <string.h>
 #include "board.h"

@@ -1,6 +1,5 @@
 /* Plain stand-in for the MB86H55/H56 board SDK (not the real library): the cards and chips
- * that the stand-in libraries (libApScenario.so, libCPLDMan.so, libDeviceMan.so) pretend to see.
- * See /work/shared/DEVICE.md for what the stand-in does. */
+ * that the stand-in libraries (libApScenario.so, libCPLDMan.so, libDeviceMan.so) pretend to see. */
 #ifndef BOARD_H
 #define BOARD_H
 
