@@ -542,7 +542,6 @@ namespace obralio
                 MessageBox.Show("Device " + miChipNo + ": Open failed!!", "Error",
                                 MessageBoxButtons.OK, MessageBoxIcon.Stop);
             }
-            else
             {
                 if (mbIsMb86h55rebOpened)
                 {
