@@ -323,14 +323,17 @@ namespace obralio.Tests
             }
             // the device already taken by another window: it can't be opened, and its window says so
             // (under the test host, the name the library gives the device's mutex is its own product name)
-            using (new System.Threading.Mutex(true, "Global\\" + typeof(Mb86H55reb).Assembly.GetName().Name + "0"))
-            using (var app = new App())
+            using (var taken = new System.Threading.Mutex(true, "Global\\" + typeof(Mb86H55reb).Assembly.GetName().Name + "0"))
             {
-                app.Row<Button>(0, 0, "BtnSetting").PerformClick();
-                App.Pump(500);
-                Assert.Contains("Device 0: Open failed!!", app.Boxes);
-                Assert.Equal(frmMain.ScreenMode.DeviceDisabled, App.Mode(app.Player()));
-                Assert.Contains("Cannot access the MB86H55REB device.", App.Messages(app.Player()));
+                using (var app = new App())
+                {
+                    app.Row<Button>(0, 0, "BtnSetting").PerformClick();
+                    App.Pump(500);
+                    Assert.Contains("Device 0: Open failed!!", app.Boxes);
+                    Assert.Equal(frmMain.ScreenMode.DeviceDisabled, App.Mode(app.Player()));
+                    Assert.Contains("Cannot access the MB86H55REB device.", App.Messages(app.Player()));
+                }
+                taken.ReleaseMutex();   // Mono keeps a named mutex while its owner holds it
             }
         }
 
