@@ -8,6 +8,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using Microsoft.VisualBasic;
+using Mb86H55rebDll;
 
 namespace obralio
 {
@@ -34,7 +35,7 @@ namespace obralio
 			{
 				//setting値の設定
 				Size = new Size(699, 676);
-                if (Mb86H55rebDll.Mb86H55reb.SubsystemId == 0xffff && Mb86H55rebDll.Mb86H55reb.FirmLSIVersion == 0x41) // 0x41(65) = H55
+                if (Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI && Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56)
                 {
 					cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStrH56;
 					cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStrH56;
@@ -277,7 +278,7 @@ namespace obralio
 		{
 			int sel = 0;
 			ComboBox cmb = (ComboBox)sender;
-            if (Mb86H55rebDll.Mb86H55reb.SubsystemId == 0xffff && Mb86H55rebDll.Mb86H55reb.FirmLSIVersion == 0x41) // 0x41(65) = H55
+            if (Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI && Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56)
             {
 				mb86h55reb.h264VideoFormat = H264VideoFormatEncEnmsH56[cmb.SelectedIndex];
 				mb86h55reb.h264VideoFrame = H264VideoFrameEncEnmsH56[cmb.SelectedIndex];
@@ -499,7 +500,7 @@ namespace obralio
 			if (((TextBox)sender).Modified)
 			{
 				int inVal = 0;
-				if (SetUnsignedVal((TextBox)sender, ref inVal, 128, 512))
+				if (SetUnsignedVal((TextBox)sender, ref inVal, Mb86H55reb.MIN_AUDIO_BITRATE_VBR, Mb86H55reb.MAX_AUDIO_BITRATE_VBR))
 				{
 					if (inVal > mb86h55reb.h264AudioBitratePeak)
 					{
@@ -523,7 +524,7 @@ namespace obralio
 			if (((TextBox)sender).Modified)
 			{
 				int inVal = 0;
-				if (SetUnsignedVal((TextBox)sender, ref inVal, 128, 512))
+				if (SetUnsignedVal((TextBox)sender, ref inVal, Mb86H55reb.MIN_AUDIO_BITRATE_VBR, Mb86H55reb.MAX_AUDIO_BITRATE_VBR))
 				{
 					if (inVal < mb86h55reb.h264AudioBitrateAverage)
 					{
@@ -597,7 +598,7 @@ namespace obralio
 
 		private void cmbDecInputVideoFormat_SelectedIndexChanged(System.Object sender, System.EventArgs e)
 		{
-            if (Mb86H55rebDll.Mb86H55reb.SubsystemId == 0xffff && Mb86H55rebDll.Mb86H55reb.FirmLSIVersion == 0x41) // 0x41(65) = H55
+            if (Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI && Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56)
             {
 				mb86h55reb.h264VideoFormat = H264VideoFormatDecEnmsH56[cmbDecInputVideoFormat.SelectedIndex];
 				mb86h55reb.h264VideoFrame = H264VideoFrameDecEnmsH56[cmbDecInputVideoFormat.SelectedIndex];

@@ -94,9 +94,9 @@ namespace obralio
         }
         private void SelectVideoFormatCombobox(ComboBox cmb, int fval, int rval)
         {
-            if (65535 == Mb86H55reb.SubsystemId)
+            if (Mb86H55reb.SUBSYSTEM_ID_HDMI == Mb86H55reb.SubsystemId)
             {
-                if (0x41 == Mb86H55reb.FirmLSIVersion)
+                if (Mb86H55reb.LSI_VERSION_H56 == Mb86H55reb.FirmLSIVersion)
                 { // HD firm
                     switch (fval)
                     {
@@ -815,13 +815,13 @@ namespace obralio
         /// </summary>
         private void ShowInputRoute()
         {
-            if (65535 == Mb86H55reb.SubsystemId)
+            if (Mb86H55reb.SUBSYSTEM_ID_HDMI == Mb86H55reb.SubsystemId)
             { // HD HDMI board
-                if (0x40 == Mb86H55reb.FirmLSIVersion)
+                if (Mb86H55reb.LSI_VERSION_H55 == Mb86H55reb.FirmLSIVersion)
                 {
                     txtEncInputRoute.Text = "HDMI(MB86H55)";
                 }
-                else if (0x41 == Mb86H55reb.FirmLSIVersion)
+                else if (Mb86H55reb.LSI_VERSION_H56 == Mb86H55reb.FirmLSIVersion)
                 {
                     txtEncInputRoute.Text = "HDMI(MB86H56)";
                 }
@@ -830,7 +830,7 @@ namespace obralio
                     txtEncInputRoute.Text = "";
                 }
             }
-            else if (65534 == Mb86H55reb.SubsystemId)
+            else if (Mb86H55reb.SUBSYSTEM_ID_ADDA == Mb86H55reb.SubsystemId)
             { // HD Analog
                 txtEncInputRoute.Text = "Analog board";
             }

@@ -551,7 +551,7 @@ namespace obralio
 
 
                     /*MB86A50 Soft Ver. 1.3.4以降への対応*/
-                    if ((Mb86H55rebDll.Mb86H55reb.SubsystemId == 0xffff) && (Mb86H55rebDll.Mb86H55reb.FirmLSIVersion == 65))
+                    if ((Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI) && (Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56))
                     {
                         cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStrH56;
                         cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStrH56;
@@ -805,7 +805,7 @@ namespace obralio
             {
                 int bitrate = 0;
 
-                if (SetUnsignedVal((TextBox)sender, ref bitrate, 65535))
+                if (SetUnsignedVal((TextBox)sender, ref bitrate, Mb86H55reb.MAX_BITRATE))
                 {
                     // peak値を超えていないことの確認
                     if (bitrate > mb86h55reb.h264VideoBitratePeak)
@@ -841,7 +841,7 @@ namespace obralio
             {
                 int bitrate = 0;
 
-                if (SetUnsignedVal((TextBox)sender, ref bitrate, 65535))
+                if (SetUnsignedVal((TextBox)sender, ref bitrate, Mb86H55reb.MAX_BITRATE))
                 {
                     // 平均値未満でないことの確認
                     if (bitrate < mb86h55reb.h264VideoBitrateAverage)
@@ -877,7 +877,7 @@ namespace obralio
             {
                 int bitrate = 0;
 
-                if (SetUnsignedVal((TextBox)sender, ref bitrate, 65535))
+                if (SetUnsignedVal((TextBox)sender, ref bitrate, Mb86H55reb.MAX_BITRATE))
                 {
                     mb86h55reb.h264VideoBitrateCbr = bitrate;
                     UpdateEncBitrateTxt();
@@ -902,7 +902,7 @@ namespace obralio
                 int mb86h55rebH264SystemBitrate = 0;
 
                 //テキストボックスのバリデータで範囲チェック
-                if (SetUnsignedVal((TextBox)sender, ref mb86h55rebH264SystemBitrate, 65535))
+                if (SetUnsignedVal((TextBox)sender, ref mb86h55rebH264SystemBitrate, Mb86H55reb.MAX_BITRATE))
                 {
                     mb86h55reb.h264SystemBitrate = mb86h55rebH264SystemBitrate;
                     UpdateEncBitrateTxt();
@@ -925,7 +925,7 @@ namespace obralio
         {
             if (((TextBox)sender).Modified)
             {
-                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[0], 8191) == false);
+                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidVideo], Mb86H55reb.MAX_PID_VALUE) == false);
             }
         }
         /// <summary>
@@ -938,7 +938,7 @@ namespace obralio
         {
             if (((TextBox)sender).Modified)
             {
-                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[1], 8191) == false);
+                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidAudio], Mb86H55reb.MAX_PID_VALUE) == false);
             }
         }
         /// <summary>
@@ -951,7 +951,7 @@ namespace obralio
         {
             if (((TextBox)sender).Modified)
             {
-                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[2], 8191) == false);
+                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPmt], Mb86H55reb.MAX_PID_VALUE) == false);
             }
         }
         /// <summary>
@@ -964,7 +964,7 @@ namespace obralio
         {
             if (((TextBox)sender).Modified)
             {
-                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[3], 8191) == false);
+                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidSit], Mb86H55reb.MAX_PID_VALUE) == false);
             }
         }
         /// <summary>
@@ -977,7 +977,7 @@ namespace obralio
         {
             if (((TextBox)sender).Modified)
             {
-                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[4], 8191) == false);
+                e.Cancel = (SetUnsignedVal((TextBox)sender, ref mb86h55reb.h264Pids[(int)Mb86H55reb.PidTypeEnum.EnmPidPcr], Mb86H55reb.MAX_PID_VALUE) == false);
             }
         }
 
