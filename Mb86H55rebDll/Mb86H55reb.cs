@@ -1728,7 +1728,7 @@ namespace Mb86H55rebDll
 			prop.audioBitrateVbrPeak = h264AudioBitratePeak;
 
 			// SubsystemIdからボードを見分ける
-			if ((ulong)SubsystemId == SUBSYSTEM_ID_HDMI)
+			if (SubsystemId == SUBSYSTEM_ID_HDMI)
 			{
 				prop.inputPort = NORBETRAPortEnum.NORBETRAEnmPortHdmi;
 			}
@@ -1776,7 +1776,7 @@ namespace Mb86H55rebDll
 				prop.inputPort = NORBETRAPortEnum.NORBETRAEnmPortStreamport;
 			}
 			// SubsystemIdからボードを見分ける
-			if ((ulong)SubsystemId == SUBSYSTEM_ID_HDMI)
+			if (SubsystemId == SUBSYSTEM_ID_HDMI)
 			{
 				prop.outputPort = NORBETRAPortEnum.NORBETRAEnmPortHdmi;
 			}

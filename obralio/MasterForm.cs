@@ -719,9 +719,6 @@ namespace obralio
             int iCardCnt = 0;
             int iDevCnt = 0;
 
-            int iCurI = 0;
-            int iCurJ = 0;
-
             int iCardIndex = -1;
             int iDeviceIndex = -1;
 
@@ -763,9 +760,6 @@ namespace obralio
         {
             int iCardCnt = 0;
             int iDevCnt = 0;
-
-            int iCurI = 0;
-            int iCurJ = 0;
 
             int iCardIndex = -1;
             int iDeviceIndex = -1;

@@ -80,7 +80,7 @@ namespace obralio
 						mb86h55reb.h264FileName = "h264(" + miChipNo.ToString() + ").mpg";
 
 					}
-					catch (Exception wex)
+					catch (Exception)
 					{
 					}
 					finally
@@ -133,8 +133,7 @@ namespace obralio
 
 				this.Text = "Device " + miChipNo.ToString() + ": " + this.Text;
 
-				var rtn = CPLDManResult_T.CPLD_RESULT_SUCCESS ;
-				rtn = CPLDMan8051Version(miBusNo,ref ver);
+				var rtn = CPLDMan8051Version(miBusNo,ref ver);
 				if(rtn == CPLDManResult_T.CPLD_RESULT_SUCCESS)
 					LblVersion8051.Text = LblVersion8051.Text + " " + Conversion.Hex(ver) ;
 				else

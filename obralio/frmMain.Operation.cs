@@ -551,8 +551,7 @@ namespace obralio
                         //Completion of Decode
                         if (!isRepeatOperation)
                         {
-                            String strComplete = "Finished decoding";
-                            ShowMsgBox(strComplete, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            ShowMsgBox("Finished decoding", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         mb86h55reb.Reset();
 
@@ -612,8 +611,7 @@ namespace obralio
 
         private void PressOperationTglbtnNorbetraDecCheckedTo(bool isChecked)
         {
-            int index = tabSettings.SelectedIndex;
-            switch (index)
+            switch (tabSettings.SelectedIndex)
             {
                 case 0:
                     {
@@ -955,8 +953,7 @@ namespace obralio
         /// <param name="i">Icon</param>
         private DialogResult ShowMsgBox(String msg, MessageBoxButtons b, MessageBoxIcon i)
         {
-            DialogResult d = MessageBox.Show(this, msg, "obralio", b, i);
-            return d;
+            return MessageBox.Show(this, msg, "obralio", b, i);
         }
         private DialogResult ShowMsgBox(String msg, MessageBoxButtons b)
         {

@@ -524,8 +524,6 @@ namespace obralio
 
         private void cmbBoardSelection_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int miChipNo_Old = cmbBoardSelection.SelectedIndex;
-
             rtxtMsgArea.Clear();
 
 
@@ -546,8 +544,8 @@ namespace obralio
                 if (mbIsMb86h55rebOpened)
                 {
                     /* 一つ前の各プルダウンフィールドの選択項目を取得する */
-                    int mb86h55rebH264VideoFormat = (int)mb86h55reb.h264VideoFormat;
-                    int mb86h55rebH264VideoFrame = (int)mb86h55reb.h264VideoFrame;
+                    Mb86H55reb.NORBETRAVideoFormatEnum mb86h55rebH264VideoFormat = mb86h55reb.h264VideoFormat;
+                    Mb86H55reb.NORBETRAVideoFrameEnum mb86h55rebH264VideoFrame = mb86h55reb.h264VideoFrame;
 
 
                     /*MB86A50 Soft Ver. 1.3.4以降への対応*/
@@ -567,8 +565,8 @@ namespace obralio
                     // ここで各プルダウンフィールドの選択値（H264 720x480 59.54 FPS)と言った値から
                     // 新しいプルダウンフィールドに反映させている。
 
-                    mb86h55reb.h264VideoFormat = (Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFormatEnum)mb86h55rebH264VideoFormat;
-                    mb86h55reb.h264VideoFrame = (Mb86H55rebDll.Mb86H55reb.NORBETRAVideoFrameEnum)mb86h55rebH264VideoFrame;
+                    mb86h55reb.h264VideoFormat = mb86h55rebH264VideoFormat;
+                    mb86h55reb.h264VideoFrame = mb86h55rebH264VideoFrame;
 
                     SelectVideoFormatCombobox(cmbEncInputVideoFormat, (int)mb86h55reb.h264VideoFormat, (int)mb86h55reb.h264VideoFrame);
                     SelectVideoFormatCombobox(cmbDecInputVideoFormat, (int)mb86h55reb.h264VideoFormat, (int)mb86h55reb.h264VideoFrame);
@@ -1052,11 +1050,7 @@ namespace obralio
         /// <returns>mb86h55reb.DirectShowResize()の戻り値</returns>
         public int MasterFormDirectShowResize()
         {
-            int ires = 0;
-
-            ires = mb86h55reb.DirectShowResize();
-
-            return ires;
+            return mb86h55reb.DirectShowResize();
         }
 
         public int MasterFormOperationType()
@@ -1070,11 +1064,7 @@ namespace obralio
         /// <returns>mb86h55reb.DirectShowSnap()の戻り値</returns>
         public int MasterFormDirectShowSnap()
         {
-            int ires = 0;
-
-            ires = mb86h55reb.DirectShowSnap();
-
-            return ires;
+            return mb86h55reb.DirectShowSnap();
         }
 
         /// <summary>
