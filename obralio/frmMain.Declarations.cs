@@ -56,7 +56,7 @@ namespace obralio
         private static string[] StreamRouteH264StrFS = new string[] { "File", "Stream port" };
 
         //H56 投入/播出映像フォーマット設定
-        private static string[] NorbetraH264VideoFormatEncStrH56 = new string[] {
+        private static string[] H264VideoFormatEncStrH56 = new string[] {
                                    "1080p 1920x1080p 60",
                                    "1080p 1920x1080p 59.94",
                                    "1080p 1920x1080p 50",
@@ -109,15 +109,15 @@ namespace obralio
                                  };
 
         // H56以外のボード：1080pのない12種（H56の並びの4番目から）
-        private static string[] NorbetraH264VideoFormatEncStr = NorbetraH264VideoFormatEncStrH56.Skip(3).ToArray();
+        private static string[] H264VideoFormatEncStr = H264VideoFormatEncStrH56.Skip(3).ToArray();
         private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatEncEnms = H264VideoFormatEncEnmsH56.Skip(3).ToArray();
         private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameEncEnms = H264VideoFrameEncEnmsH56.Skip(3).ToArray();
 
         // デコードのリストはエンコードと同じ並び (SelectVideoFormatCombobox)
-        private static string[] DecH264VideoFormatStrH56 = (string[])NorbetraH264VideoFormatEncStrH56.Clone();
+        private static string[] DecH264VideoFormatStrH56 = (string[])H264VideoFormatEncStrH56.Clone();
         private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnmsH56 = H264VideoFormatEncEnmsH56;
         private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnmsH56 = H264VideoFrameEncEnmsH56;
-        private static string[] DecH264VideoFormatStr = (string[])NorbetraH264VideoFormatEncStr.Clone();
+        private static string[] DecH264VideoFormatStr = (string[])H264VideoFormatEncStr.Clone();
         private static Mb86H55reb.NORBETRAVideoFormatEnum[] H264VideoFormatDecEnms = H264VideoFormatEncEnms;
         private static Mb86H55reb.NORBETRAVideoFrameEnum[] H264VideoFrameDecEnms = H264VideoFrameEncEnms;
 
@@ -152,7 +152,7 @@ namespace obralio
                                  };
 
         //TSパケットフォーマット
-        private static string[] TsPacketFromatH264Str = new string[] { "188", "192", "192e" };
+        private static string[] TsPacketFormatH264Str = new string[] { "188", "192", "192e" };
 
         //エラー用メッセージ
         private static string NORBETRA_INPUTERR_INVALID_VALUE = "{0}: Please designate a valid value.";
@@ -197,8 +197,6 @@ namespace obralio
         private System.Windows.Forms.ToolStripComboBox cmbBoardSelection;        
         private System.Windows.Forms.RichTextBox rtxtMsgArea;
 
-        /// <summary>イベントハンドラクラス</summary>
-        private Mb86H55rebEventHandler d;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.Panel pnlOperation;
 

@@ -18,7 +18,6 @@ namespace obralio
 		{
 			int ver = 0;
 			string setfile = string.Empty;
-			string[] cla = System.Environment.GetCommandLineArgs();
 			FileStream fs = null;
 
             Microsoft.Win32.SystemEvents.PowerModeChanged += new Microsoft.Win32.PowerModeChangedEventHandler(SystemEvents_PowerModeChanged);
@@ -37,21 +36,21 @@ namespace obralio
 				Size = new Size(699, 676);
                 if (Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI && Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56)
                 {
-					cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStrH56;
+					cmbEncInputVideoFormat.DataSource = H264VideoFormatEncStrH56;
 					cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStrH56;
 				}
 				else
 				{
-					cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStr;
+					cmbEncInputVideoFormat.DataSource = H264VideoFormatEncStr;
 					cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStr;
 				}
 				cmbEncOutputVideoRateCtrl.DataSource = VideoRateCtrlStr;
-				cmbEncOutputTsPacketFormat.DataSource = TsPacketFromatH264Str;
+				cmbEncOutputTsPacketFormat.DataSource = TsPacketFormatH264Str;
 				cmbEncOutputVideoRateCtrl.SelectedIndex = 0;
 				pnlEncOutputVideoCbr.Top = pnlEncOutputVideoVbr.Top;
 				pnlEncOutputVideoCbr.Left = pnlEncOutputVideoVbr.Left;
 				pnlEncOutputAudioBitrateTxtVbr.Left = pnlEncOutputAudioBitrateCmb.Left;
-				cmbDecInputTsPacketFormat.DataSource = TsPacketFromatH264Str;
+				cmbDecInputTsPacketFormat.DataSource = TsPacketFormatH264Str;
 
 				try
 				{
@@ -119,7 +118,7 @@ namespace obralio
 				openFileDialogSetting.FileName = "";
 				saveFileDialogSetting.FileName = "New setting";
 				SetTitle(saveFileDialogSetting.FileName);
-				ChangeCurrentDirectry(Path.Combine(Application.StartupPath, "DefaultSetting.plyr"));
+				ChangeCurrentDirectory(Path.Combine(Application.StartupPath, "DefaultSetting.plyr"));
 
 				originalWidth = this.Width;
 				originalHeight = this.Height;

@@ -175,7 +175,7 @@ namespace obralio
         {
             return SetUnsignedVal(txt, ref val, valueMin, valueMax, false);
         }
-        private bool SetUnsignedVal(TextBox txt, ref int val, int valueMin, int valueMax, bool isEnbaleAuto)
+        private bool SetUnsignedVal(TextBox txt, ref int val, int valueMin, int valueMax, bool isEnableAuto)
         {
             string text = txt.Text.Trim();
             if (text.Length == 0)
@@ -271,7 +271,7 @@ namespace obralio
             openFileDialogSetting.FileName = "";
             saveFileDialogSetting.FileName = "New setting";
             SetTitle(saveFileDialogSetting.FileName);
-            ChangeCurrentDirectry(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr"));
+            ChangeCurrentDirectory(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr"));
 
             return true;
         }
@@ -705,7 +705,7 @@ namespace obralio
                 this.Text += "?";
             }
         }
-        private void ChangeCurrentDirectry(string file)
+        private void ChangeCurrentDirectory(string file)
         {
             string dir = Path.GetDirectoryName(file);
             Environment.CurrentDirectory = dir;

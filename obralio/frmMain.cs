@@ -424,7 +424,7 @@ namespace obralio
                 Program.appSetting.AddSettingFile(openFileDialogSetting.FileName);
                 UpdateRecentFilesMenu();
 
-                ChangeCurrentDirectry(openFileDialogSetting.FileName);
+                ChangeCurrentDirectory(openFileDialogSetting.FileName);
             }
         }
 
@@ -469,7 +469,7 @@ namespace obralio
             rtxtMsgArea.Clear();
             LoadSetting(specifiedFile.Text);
 
-            ChangeCurrentDirectry(specifiedFile.Text);
+            ChangeCurrentDirectory(specifiedFile.Text);
         }
 
 
@@ -551,12 +551,12 @@ namespace obralio
                     /*MB86A50 Soft Ver. 1.3.4以降への対応*/
                     if ((Mb86H55reb.SubsystemId == Mb86H55reb.SUBSYSTEM_ID_HDMI) && (Mb86H55reb.FirmLSIVersion == Mb86H55reb.LSI_VERSION_H56))
                     {
-                        cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStrH56;
+                        cmbEncInputVideoFormat.DataSource = H264VideoFormatEncStrH56;
                         cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStrH56;
                     }
                     else
                     {
-                        cmbEncInputVideoFormat.DataSource = NorbetraH264VideoFormatEncStr;
+                        cmbEncInputVideoFormat.DataSource = H264VideoFormatEncStr;
                         cmbDecInputVideoFormat.DataSource = DecH264VideoFormatStr;
                     }
 
@@ -784,7 +784,7 @@ namespace obralio
                         Program.appSetting.AddSettingFile(file);
                         UpdateRecentFilesMenu();
 
-                        ChangeCurrentDirectry(file);
+                        ChangeCurrentDirectory(file);
                     }
                 }
             }
