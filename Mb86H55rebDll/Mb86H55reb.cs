@@ -1146,6 +1146,7 @@ namespace Mb86H55rebDll
 				ret = false;
 			}
 			if (ret == false){
+				if (PciNoMutex != null) PciNoMutex.Close();
 				PciNoMutex = null;
 				miChipNo = -1;
 				return false;
