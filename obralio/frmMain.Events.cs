@@ -81,6 +81,7 @@ namespace obralio
 					}
 					catch (Exception)
 					{
+						throw;
 					}
 					finally
 					{

@@ -266,7 +266,10 @@ namespace obralio
         {
             //---------------------------------------
             // Load of DefaultSetting
-            LoadSetting(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr"));
+            if (!LoadSetting(Path.Combine(Application.StartupPath, @"DefaultSetting.plyr")))
+            {
+                return false;
+            }
 
             openFileDialogSetting.FileName = "";
             saveFileDialogSetting.FileName = "New setting";

@@ -94,7 +94,7 @@ namespace obralio
 
             if (tglDecode.Checked)   //ON(DECODEを開始するときの処理)
             {
-                if (sldDecStart.Value != 0)
+                if (sldDecStart.Value != 0 && System.IO.File.Exists(txtDecInputFile.Text))
                 {
                     System.IO.FileInfo fInfo = new System.IO.FileInfo(txtDecInputFile.Text);
                     long fileLen = fInfo.Length;
@@ -191,7 +191,7 @@ namespace obralio
             if(currentScreenMode == ScreenMode.Idle)
             {
                 /* まだDECODEが開始されていない場合 */
-                if (sldDecStart.Value != 0)
+                if (sldDecStart.Value != 0 && System.IO.File.Exists(txtDecInputFile.Text))
                 {
                     System.IO.FileInfo fInfo = new System.IO.FileInfo(txtDecInputFile.Text);
                     long fileLen = fInfo.Length;
@@ -1101,6 +1101,12 @@ namespace obralio
 
         private void CmbBoxVBRAvg_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // peak値を超える平均値は選ばせない(リスト詰め直し中はpeakが未選択)
+            if (CmbBoxVBRPeak.SelectedIndex != -1 && Int32.Parse(CmbBoxVBRAvg.SelectedItem.ToString()) > mb86h55reb.h264VideoBitratePeak)
+            {
+                DispMessage("Please enter the value of peak or less.");
+                return;
+            }
             txtEncOutputVideoBitrateAverage.Text = CmbBoxVBRAvg.SelectedItem.ToString();
             //Mb86H55rebがもってる構造体と繋げる
             mb86h55reb.h264VideoBitrateAverage = Int32.Parse(txtEncOutputVideoBitrateAverage.Text);
@@ -1109,6 +1115,11 @@ namespace obralio
 
         private void CmbBoxVBRPeak_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (Int32.Parse(CmbBoxVBRPeak.SelectedItem.ToString()) < mb86h55reb.h264VideoBitrateAverage)
+            {
+                DispMessage("Please enter a value larger than the average value.");
+                return;
+            }
             txtEncOutputVideoBitratePeak.Text = CmbBoxVBRPeak.SelectedItem.ToString();
             mb86h55reb.h264VideoBitratePeak = Int32.Parse(txtEncOutputVideoBitratePeak.Text);
             UpdateEncBitrateTxt();

@@ -60,6 +60,15 @@ namespace obralio.Tests
                 Decode(f, true);
                 App.Until(() => App.Messages(f).Contains("It cannot access the H.264 stream file"));
                 UntilIdle(app, f);
+
+                App.C<TrackBar>(f, "sldDecStart").Value = 5;     // from a start position: the board reports it too
+                Decode(f, true);
+                App.Until(() => App.Messages(f).Contains("It cannot access the H.264 stream file"));
+                UntilIdle(app, f);
+                App.C<CheckBox>(f, "tglPause").Checked = true;
+                App.Fire(f, "tglPause_Click");
+                App.Until(() => App.Messages(f).Contains("It cannot access the H.264 stream file"));
+                UntilIdle(app, f);
             }
         }
 

@@ -126,6 +126,10 @@ namespace obralio.Tests
                 Assert.False(App.Type(f, "txtEncOutputPidAudio", " ", "txtEncOutputPidAudio_Validating"));
                 Assert.Contains("Must designate an indispensable input.", App.Messages(f));
                 Assert.Equal(new[] { 8000, 6000, 0x1100 }, new[] { f.mb86h55reb.h264VideoBitratePeak, f.mb86h55reb.h264VideoBitrateAverage, f.mb86h55reb.h264Pids[1] });
+                App.C<ComboBox>(f, "CmbBoxVBRAvg").SelectedItem = 10000;     // the lists are held to the same rule
+                Assert.True(App.Type(f, "txtEncOutputVideoBitrateAverage", "7000", "txtEncOutputVideoBitrateAverage_Validating"));
+                App.C<ComboBox>(f, "CmbBoxVBRPeak").SelectedItem = 6000;
+                Assert.Equal(new[] { 8000, 7000 }, new[] { f.mb86h55reb.h264VideoBitratePeak, f.mb86h55reb.h264VideoBitrateAverage });
 
                 Assert.True(App.Type(f, "txtEncOutputVideoBitratePeak", "65535", "txtEncOutputVideoBitratePeak_Validating"));
                 Assert.Equal("Calculation error", Text(f, "txtEncOutputSystemBitrate"));
@@ -222,6 +226,12 @@ namespace obralio.Tests
 
                 App.Drop(f, "tabSettings_DragDrop", bad);
                 Assert.Contains("The file cannot be opened", App.Messages(f));
+
+                string def = Path.Combine(Application.StartupPath, "DefaultSetting.plyr");
+                File.Move(def, def + ".away");
+                try { App.Fire(f, "newSettingsToolStripMenuItem_Click"); }
+                finally { File.Move(def + ".away", def); }
+                Assert.Contains("obralio-test.plyr", f.Text);     // no new setting was loaded
             }
         }
 
